@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class DontDestroyOnLoad : MonoBehaviour
+{
+
+    void Awake()
+    {
+        // Keeps this object alive across scene loads until something destroys it.
+        DontDestroyOnLoad(gameObject);
+    }
+
+
+}
