@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PixelCamera : MonoBehaviour {
+
+	public void ZoomSlow(){
+	}
+}

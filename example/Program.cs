@@ -1,0 +1,55 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.UI;
+
+// The start: does the engine's part. It loads the title scene, then reads typed commands, one a line:
+//   axis NAME VALUE   hold an input axis (Horizontal, Vertical) at VALUE
+//   press NAME        press a button (Attack, Action, Cancel), down for the next frame
+//   send OBJECT METHOD   what a UI click or an animation event does: a message to a named object
+//   wait SECONDS      run frames
+//   screen            print every active, enabled Text as name: text
+//   quit              stop (the end of input stops too)
+public static class Program
+{
+	public static void Main()
+	{
+		Scenes.Install();
+		Application.LoadLevel(0);
+		Engine.Frame();
+		string line;
+		while ((line = Console.ReadLine()) != null && Command(line)) { }
+	}
+
+	/// <summary>Runs one typed command; false when the run should stop.</summary>
+	public static bool Command(string line)
+	{
+		string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return true;
+		switch (words[0])
+		{
+			case "axis" when words.Length == 3 && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float value):
+				Engine.SetAxis(words[1], value);
+				return true;
+			case "press" when words.Length == 2:
+				Engine.Press(words[1]);
+				return true;
+			case "send" when words.Length == 3:
+				GameObject target = GameObject.Find(words[1]);
+				if (target == null) Console.WriteLine("No active object named " + words[1]);
+				else target.SendMessage(words[2]);
+				return true;
+			case "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
+				Engine.Run(seconds);
+				return true;
+			case "screen":
+				foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
+					if (text.enabled && text.text.Trim().Length > 0) Console.WriteLine(text.name + ": " + text.text);
+				return true;
+			case "quit":
+				return false;
+		}
+		Console.WriteLine("Unknown command: " + line.Trim());
+		return true;
+	}
+}
