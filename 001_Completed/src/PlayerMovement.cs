@@ -2,7 +2,27 @@ using UnityEngine;
 
 public class PlayerMovement : MonoBehaviour {
 
-	//base stats
+	//base stats, set by the scene
+	public int baseMaxHealth;
+	public int baseAttack;
+	public int baseDefense;
+	public float baseSpeed;
+	public int cloverBonus;
+
+	//objects of the player, set by the scene
+	public GameObject attackUp;
+	public GameObject attackDown;
+	public GameObject attackLeft;
+	public GameObject attackRight;
+	public GameObject devilsOrb;
+	public GameObject blueBotsEye;
+	public GameObject legendsShield;
+	public GameObject boss001Ability;
+	public GameObject boss002Ability;
+	public GameObject boss003Ability;
+	public GameObject boss004Ability;
+	public GameObject deathScreen;
+
 	public int health;
 	public int totalMaxHealth;
 	public int totalAttack;
