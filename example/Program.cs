@@ -44,12 +44,23 @@ public static class Program
 				return true;
 			case "screen":
 				foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
-					if (text.enabled && text.text.Trim().Length > 0) Console.WriteLine(text.name + ": " + text.text);
+					if (text.enabled && text.text.Trim().Length > 0 && Shown(text.transform)) Console.WriteLine(text.name + ": " + text.text);
 				return true;
 			case "quit":
 				return false;
 		}
 		Console.WriteLine("Unknown command: " + line.Trim());
+		return true;
+	}
+
+	/// <summary>False under a switched-off Canvas, as a hidden menu is.</summary>
+	static bool Shown(Transform t)
+	{
+		for (; t != null; t = t.parent)
+		{
+			Canvas canvas = t.GetComponent<Canvas>();
+			if (canvas != null && !canvas.enabled) return false;
+		}
 		return true;
 	}
 }

@@ -13,7 +13,12 @@ namespace UnityEngine
 	public class Object
 	{
 		internal bool destroyed;
-		public string name { get; set; }
+		string objectName;
+		public string name
+		{
+			get { return this is Component c && c.gameObject != null ? c.gameObject.name : objectName; }
+			set { if (this is Component c && c.gameObject != null) c.gameObject.name = value; else objectName = value; }
+		}
 
 		internal static bool Alive(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 		public static bool operator ==(Object a, Object b)
@@ -86,9 +91,22 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type);
+			if (c is MonoBehaviour) Serialized(c);
 			Attach(c);
 			Engine.Activate(this);
 			return c;
+		}
+
+		/// <summary>As Unity's serializer leaves them: public strings empty, public arrays and lists empty, not null.</summary>
+		static void Serialized(Component c)
+		{
+			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (f.GetValue(c) != null || f.IsInitOnly) continue;
+				if (f.FieldType == typeof(string)) f.SetValue(c, "");
+				else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+				else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+			}
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }

@@ -66,7 +66,12 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void LogError(object message) { Engine.Errors++; Console.WriteLine("Error: " + message); }
-		public static void LogException(Exception exception) { Engine.Errors++; Console.WriteLine("Exception: " + exception); }
+		public static void LogException(Exception exception)
+		{
+			Engine.Errors++;
+			string[] lines = exception.ToString().Split('\n');
+			Console.WriteLine("Exception: " + lines[0].Trim() + (lines.Length > 1 ? " " + lines[1].Trim() : ""));
+		}
 	}
 }
 
