@@ -36,6 +36,11 @@ namespace UnityEngine
 		/// <summary>An empty world: no objects, time 0, prefs and input cleared.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in objects)
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); touching.Clear();
 			sceneToLoad = null; fixedClock = 0; frame = 0; Errors = 0; building = makingPrefab = false;
 			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;
