@@ -243,7 +243,7 @@ public static partial class Scenes
 		keeper.headChunk = Chunk("HeadChunk");
 		keeper.armChunk = Chunk("ArmChunk");
 		keeper.legChunk = Chunk("LegChunk");
-		Child(go, "FadeImage", 0, 0, typeof(Image));
+		go.GetComponent<Fading>().fadeImage = Child(go, "FadeImage", 0, 0, typeof(Image)).GetComponent<Image>();
 	}
 
 	public static Rigidbody2D Chunk(string name)

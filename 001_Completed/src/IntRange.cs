@@ -12,4 +12,10 @@ public class IntRange
 		m_Min = min;
 		m_Max = max;
 	}
+
+	// A random count from m_Min to m_Max, both included.
+	public int Random
+	{
+		get { return UnityEngine.Random.Range(m_Min, m_Max + 1); }
+	}
 }

@@ -31,9 +31,7 @@ public class ProjectileShooter : MonoBehaviour
 
                 Vector2 direction = (hero.transform.position - projectileClone.transform.position);
 
-                // The coroutine is not passed to StartCoroutine, so its body never runs and the
-                // direction is not applied from this call.
-                projectileClone.GetComponent<projectile>().SetDirection(direction);
+                StartCoroutine(projectileClone.GetComponent<projectile>().SetDirection(direction));
         }
     }
 }

@@ -7,9 +7,9 @@ public class gameCenterLoadView : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Screen.SetResolution(1920, 1080, true);
-		// This object survives scene loads. ProcessAuthentication matches the bool callback that
-		// Social.localUser.Authenticate takes.
+		// This object survives scene loads.
 		DontDestroyOnLoad(gameObject);
+		Social.localUser.Authenticate(ProcessAuthentication);
 	}
 
 	void ProcessAuthentication (bool success)

@@ -1,0 +1,137 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class BoardCreatorTests
+{
+	// A scene with the objects that ScoreKeeper looks up; the ScoreKeeper itself is made once and kept.
+	static void Build(string name)
+	{
+		GameObject room = Engine.Prefab("Room");
+		room.tag = "Room";
+		GameObject nestA = Engine.Prefab("NestA"), nestB = Engine.Prefab("NestB");
+		nestA.tag = nestB.tag = "EnemyNest";
+		BoardCreator board = new GameObject("GameManager").AddComponent<BoardCreator>();
+		board.dungeon = name == "Dungeon";
+		board.shop = name == "Store";
+		board.room = room;
+		board.nests = new[] { nestA, nestB };
+		board.enemySpawnRate = 16;
+		new GameObject("AstarPath").AddComponent<AstarPath>();
+		GameObject player = new GameObject("Player");
+		player.AddComponent<Rigidbody2D>();
+		player.AddComponent<AudioSource>();
+		foreach (string text in new[] { "ScoreAmount", "ScoreAmountOL", "DungeonFloor", "DungeonFloorOL", "ComboCountOutline",
+			"ComboCountFill", "DungeonName_Fill", "DungeonName_Outline", "ComboAnn_Fill", "ComboAnn_Outline" })
+			new GameObject(text).AddComponent<Text>();
+		new GameObject("ComboPanel");
+		new GameObject("CF2-Rig");
+		new GameObject("Combo_Slider").AddComponent<Slider>();
+		new GameObject("ComboFill").AddComponent<Image>();
+		new GameObject("ComboAnnouncementPanel").AddComponent<Animator>();
+		new GameObject("DungeonNamePanel").AddComponent<Animator>();
+		if (GameObject.Find("ScoreKeeper") == null)
+			new GameObject("ScoreKeeper").AddComponent<ScoreKeeper>();
+	}
+
+	static string Load(string scene)
+	{
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try
+		{
+			Application.LoadLevel(scene);
+			Engine.Frame();
+			Engine.Frame();
+		}
+		finally { Console.SetOut(console); }
+		return log.ToString();
+	}
+
+	static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
+
+	[Fact]
+	public void DungeonFloorLaysRoomsAndNestsFromTheCountsThatScoreKeeperRaisesPerLevelThenRescans()
+	{
+		Engine.Reset();
+		Engine.SceneBuilder = Build;
+		ScoreKeeper.instance = null;
+
+		string log = Load("Dungeon");
+		int rooms = Count("Room");
+		Assert.InRange(rooms, 3, 5);
+		Assert.Equal(rooms * (8 * 8 / 16), Count("EnemyNest"));
+		foreach (GameObject nest in GameObject.FindGameObjectsWithTag("EnemyNest"))
+		{
+			Assert.InRange(nest.transform.position.x, 0, rooms * 8 - 1);
+			Assert.InRange(nest.transform.position.y, 0, 7);
+		}
+		Assert.Contains("AstarPath: graph scanned", log);
+
+		// Floor 4: four more rooms, and a spawn rate of 12 gives 5 nests to a room instead of 4.
+		ScoreKeeper.level = 4;
+		log = Load("Dungeon");
+		rooms = Count("Room");
+		Assert.InRange(rooms, 7, 9);
+		Assert.Equal(rooms * (8 * 8 / 12), Count("EnemyNest"));
+		Assert.Contains("AstarPath: graph scanned", log);
+		Assert.Equal(0, Engine.Errors);
+	}
+
+	[Fact]
+	public void OtherScenesBuildNothing()
+	{
+		Engine.Reset();
+		Engine.SceneBuilder = Build;
+		ScoreKeeper.instance = null;
+
+		string log = Load("Store");
+		Assert.Equal(0, Count("Room"));
+		Assert.Equal(0, Count("EnemyNest"));
+		Assert.DoesNotContain("graph scanned", log);
+	}
+}
+
+// The parts that nothing started.
+public class StartedPartsTests
+{
+	[Fact]
+	public void ProjectileShooterShotsMoveTowardThePlayer()
+	{
+		Engine.Reset();
+		new GameObject("Player") { tag = "Player" }.transform.position = new Vector3(10, 0, 0);
+		GameObject shot = Engine.Prefab("Shot");
+		shot.AddComponent<Rigidbody2D>();
+		projectile shotScript = shot.AddComponent<projectile>();
+		shotScript.speed = 6000;
+		shotScript.destroyTimeLimit = 5;
+		GameObject shooter = new GameObject("Shooter");
+		shooter.SetActive(false);
+		ProjectileShooter shooting = shooter.AddComponent<ProjectileShooter>();
+		shooting.projectile = shot;
+		shooting.shootTimer = 10;
+		shooter.SetActive(true);
+
+		Engine.Run(1.5f);
+		Assert.True(GameObject.Find("Shot(Clone)").transform.position.x > 0.5f);
+	}
+
+	[Fact]
+	public void GameCenterLoadViewAuthenticatesAtStart()
+	{
+		Engine.Reset();
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try
+		{
+			new GameObject("GameCenter").AddComponent<gameCenterLoadView>();
+			Engine.Frame();
+		}
+		finally { Console.SetOut(console); }
+		Assert.Contains("Authenticated, checking achievements", log.ToString());
+	}
+}
