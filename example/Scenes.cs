@@ -106,7 +106,6 @@ public static partial class Scenes
 			Images(items, itemImages);
 			Texts(items, itemTexts);
 		}
-		if (GameObject.Find("HowToUsePower_Canvas") == null) Make("HowToUsePower_Canvas", typeof(Canvas), typeof(howToCanvasScript), typeof(DontDestroyOnLoad)).GetComponent<Canvas>().enabled = false;
 		if (GameObject.Find("MiniMap_Camera") == null) Make("MiniMap_Camera", typeof(Camera), typeof(DontDestroyOnLoad)).GetComponent<Camera>().orthographicSize = 20;
 		if (GameObject.Find("SoundManager") == null)
 		{
@@ -134,6 +133,7 @@ public static partial class Scenes
 		player.baseDefense = 20;
 		player.baseSpeed = 3;
 		player.criticalHitChance = 90;
+		player.cloverBonus = 10;
 
 		AnimationEvents steps = go.GetComponent<AnimationEvents>();
 		steps.rightStep = Child(go, "RightStep", 0.1f, -0.3f);
@@ -284,6 +284,13 @@ public static partial class Scenes
 		camera.transform.position = new Vector3(0, 0, -10);
 		Make("AstarPath", typeof(AstarPath));
 		Make("SpawnPoint", typeof(spawnPlayer));
+		if (GameObject.Find("HowToUsePower_Canvas") == null)
+		{
+			// Kept so that a boss power taken or unloaded finds it; it goes once it has been shown.
+			GameObject howTo = Make("HowToUsePower_Canvas", typeof(Canvas), typeof(howToCanvasScript), typeof(DontDestroyOnLoad));
+			howTo.GetComponent<Canvas>().enabled = false;
+			howTo.GetComponent<howToCanvasScript>().timeLimit = 5;
+		}
 		Make("CF2-Rig");
 		GameObject hud = Make("HUD", typeof(Canvas));
 		Texts(hud, hudTexts);
