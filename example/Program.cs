@@ -34,10 +34,12 @@ public static class Program
 			case "press" when words.Length == 2:
 				Engine.Press(words[1]);
 				return true;
-			case "send" when words.Length == 3:
-				GameObject target = GameObject.Find(words[1]);
-				if (target == null) Console.WriteLine("No active object named " + words[1]);
-				else target.SendMessage(words[2]);
+			case "send" when words.Length >= 3:
+				// The object's name may hold spaces (Main Camera): every word between the command and the method.
+				string name = string.Join(" ", words, 1, words.Length - 2);
+				GameObject target = GameObject.Find(name);
+				if (target == null) Console.WriteLine("No active object named " + name);
+				else target.SendMessage(words[words.Length - 1]);
 				return true;
 			case "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
 				Engine.Run(seconds);

@@ -217,6 +217,10 @@ public static partial class Scenes
 		shot.rotatingSpeed = 200;
 		shot.destroyTimeLimit = 3;
 		shot.explosion = Asset("SoulShotExplosion", typeof(destroyParticles));
+		// The blast hurts what it reaches; the tracker finds what the shot steers to.
+		shot.explosion.AddComponent<explosionVolume>().soulExplosion = true;
+		Trigger<CircleCollider2D>(shot.explosion, 1);
+		Trigger<CircleCollider2D>(Child(shooter.seekingProjectile, "SoulShotTracker", 0, 0, typeof(soulShotTracker)), 2);
 		Trigger<CircleCollider2D>(shooter.seekingProjectile, 0.2f);
 		Trigger<CircleCollider2D>(point, 3);
 		return point;
@@ -240,6 +244,7 @@ public static partial class Scenes
 	{
 		GameObject go = Make("ScoreKeeper", typeof(ScoreKeeper), typeof(Fading));
 		ScoreKeeper keeper = go.GetComponent<ScoreKeeper>();
+		keeper.isBeta = Environment.GetEnvironmentVariable("BETA") == "1";	// the beta build's run: BETA=1 dotnet run --project example
 		keeper.headChunk = Chunk("HeadChunk");
 		keeper.armChunk = Chunk("ArmChunk");
 		keeper.legChunk = Chunk("LegChunk");

@@ -111,6 +111,7 @@ public class EnemyStuff : MonoBehaviour {
 		target = GameObject.FindGameObjectWithTag ("Player").transform; //find target position
 		player = GameObject.FindGameObjectWithTag ("Player").GetComponent<PlayerMovement>();
 		pathfinder = GetComponent<AILerp> (); //get the pathfinder
+		pathfinder.target = target; //follow the player
 		rb2d = GetComponent<Rigidbody2D> ();
 		anim = GetComponent<Animator> ();
 
@@ -272,7 +273,7 @@ public class EnemyStuff : MonoBehaviour {
 
 
 
-			if (distance <= searchRange) {
+			if (distance <= searchRange && devourerChunkTargets.Length > 0) {
 				
 				devourerTarget = devourerChunkTargets [Random.Range (0,devourerChunkTargets.Length)];
 				pathfinder.target = devourerTarget.transform;

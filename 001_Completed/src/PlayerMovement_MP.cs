@@ -167,7 +167,7 @@ public class PlayerMovement_MP : NetworkBehaviour {
 		}
 
 		//player dies
-		if (health <= 0){
+		if (health <= 0 && !isDead){
 			health = 0;
 			print ("player died!");
 			rend.enabled = false;

@@ -68,6 +68,7 @@ public class playerAttackVolume : MonoBehaviour {
             // All volumes hit foes here. Boss abilities hit them again below, so a foe can take
             // two messages from one contact.
             other.SendMessage("EnemyHit", attackStrength, SendMessageOptions.DontRequireReceiver);
+            if (up || down || left || right) other.SendMessage(up ? "KnockbackUp" : down ? "KnockbackDown" : left ? "KnockbackLeft" : "KnockbackRight", SendMessageOptions.DontRequireReceiver);
         }
 
         // Lasers are destroyed by inner and outer walls alike.

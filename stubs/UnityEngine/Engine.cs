@@ -218,6 +218,7 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				if (go.asset) return;
+				Deactivate(go);	// as Unity: OnDisable for the whole hierarchy before any part is destroyed
 				foreach (GameObject part in Hierarchy(go))
 					foreach (Component c in part.components.ToArray()) DestroyNow(c);
 				foreach (GameObject part in Hierarchy(go)) { part.destroyed = true; objects.Remove(part); }
@@ -360,8 +361,10 @@ namespace UnityEngine
 			if (sceneToLoad == null) return;
 			string name = sceneToLoad;
 			sceneToLoad = null;
-			foreach (GameObject go in objects.ToArray())
-				if (go.transform.parent == null && !go.keep && !go.destroyed) DestroyNow(go);
+			// What the old scene's OnDestroy makes goes with it.
+			for (int pass = 0; pass < 3; pass++)
+				foreach (GameObject go in objects.ToArray())
+					if (go.transform.parent == null && !go.keep && !go.destroyed) DestroyNow(go);
 			doomed.RemoveAll(entry => entry.Key.destroyed);
 			Application.loadedLevelName = name;
 			Application.loadedLevel = Array.IndexOf(Scenes, name);
@@ -404,11 +407,12 @@ namespace UnityEngine
 				if (Live(a) && Live(b)) Send(a.gameObject, message, b);
 				if (Live(a) && Live(b)) Send(b.gameObject, message, a);
 			}
+			// A pair that stops touching, also by a collider switched off or destroyed, says so to each side still there.
 			foreach ((Collider2D a, Collider2D b) in touching)
-				if (!now.Contains((a, b)) && !a.destroyed && !b.destroyed)
+				if (!now.Contains((a, b)))
 				{
-					Send(a.gameObject, "OnTriggerExit2D", b);
-					Send(b.gameObject, "OnTriggerExit2D", a);
+					if (!a.destroyed) Send(a.gameObject, "OnTriggerExit2D", b);
+					if (!b.destroyed) Send(b.gameObject, "OnTriggerExit2D", a);
 				}
 			touching = now;
 		}

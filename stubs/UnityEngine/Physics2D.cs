@@ -13,6 +13,7 @@ namespace UnityEngine
 		public float angularVelocity;
 		public float mass = 1;
 		public bool isKinematic;
+		public float drag;		// linear drag, as a prefab sets it: velocity *= 1 / (1 + drag * dt) each step
 
 		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
 		public void AddForce(Vector2 force, ForceMode2D mode)
@@ -23,6 +24,7 @@ namespace UnityEngine
 
 		internal void Step(float dt)
 		{
+			if (drag > 0) velocity *= 1f / (1f + drag * dt);
 			transform.position += (Vector3)velocity * dt;
 			if (angularVelocity != 0) transform.rotation = Quaternion.AngleAxis(angularVelocity * dt, Vector3.forward) * transform.rotation;
 		}
