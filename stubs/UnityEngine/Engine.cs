@@ -218,6 +218,14 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				if (go.asset) return;
+				List<GameObject> parts = Hierarchy(go);
+				foreach ((Collider2D a, Collider2D b) in new List<(Collider2D, Collider2D)>(touching))
+					if (parts.Contains(a.gameObject) || parts.Contains(b.gameObject))
+					{
+						touching.Remove((a, b));
+						Send(a.gameObject, "OnTriggerExit2D", b);
+						Send(b.gameObject, "OnTriggerExit2D", a);
+					}
 				Deactivate(go);	// as Unity: OnDisable for the whole hierarchy before any part is destroyed
 				foreach (GameObject part in Hierarchy(go))
 					foreach (Component c in part.components.ToArray()) DestroyNow(c);
