@@ -48,15 +48,6 @@ public class DungeonJobsTests
 		return player;
 	}
 
-	/// <summary>A step of input toward a side, so the player faces it, then a swing.</summary>
-	static void Swing(float x, float y)
-	{
-		Engine.SetAxis("Horizontal", x); Engine.SetAxis("Vertical", y);
-		Engine.Frame();
-		Engine.SetAxis("Horizontal", 0); Engine.SetAxis("Vertical", 0);
-		Engine.Press("Attack");
-		Engine.Run(0.3f);
-	}
 
 	/// <summary>A nest of the floor's kind (its place in BoardCreator.nests) put at a place.</summary>
 	static enemyNest Nest(int kind, float x, float y)
@@ -104,7 +95,7 @@ public class DungeonJobsTests
 		// Up to the first barrel, a swing, and away down the hall before its fuse burns out: the
 		// barrels set one another off and take every nest, each for its points times the combo.
 		World.Walk(0, 2.6f);
-		Swing(0, 1);
+		World.Attack(0, 1, 0.3f);
 		World.Walk(0, -5);
 		Engine.Run(3.5f);
 		Assert.Equal(0, Count("EnemyNest"));
@@ -161,7 +152,7 @@ public class DungeonJobsTests
 		Assert.InRange(toothy.transform.position.x, 4.7f, 4.81f);
 		Assert.Equal(guard - 8, Guard(player));
 
-		for (int swings = 0; toothy != null && swings < 10; swings++) Swing(1, 0);
+		for (int swings = 0; toothy != null && swings < 10; swings++) World.Attack(1, 0, 0.3f);
 		Assert.True(toothy == null);
 		Assert.Equal(10, ScoreKeeper.score);
 		Assert.Equal((1, 1), (PlayerPrefs.GetInt("ToothyKilled"), PlayerPrefs.GetInt("MonstersKilled")));
@@ -223,7 +214,7 @@ public class DungeonJobsTests
 
 		Engine.Run(2);
 		float x = toothy.transform.position.x;
-		Swing(1, 0);
+		World.Attack(1, 0, 0.3f);
 		Assert.True(toothy.transform.position.x > x + 0.2f);
 	}
 
@@ -472,7 +463,7 @@ public class DungeonJobsTests
 		Assert.False(player.frozen);
 
 		World.Walk(9.2f, -6);
-		Swing(1, 0);
+		World.Attack(1, 0, 0.3f);
 		Assert.Equal((0, 1), (Named("Crate"), PlayerPrefs.GetInt("Breakable")));
 		Assert.Equal(3, Named("Coin(Clone)") + player.currentCoins / 25);
 
@@ -520,7 +511,7 @@ public class DungeonJobsTests
 		GameObject.Find("IceSpike").transform.position = new Vector3(-1, 2, 0);
 		int barrels = Count<explosive>(), walls = Count("Wall");
 		World.Walk(0, 2.6f);
-		Swing(0, 1);
+		World.Attack(0, 1, 0.3f);
 		Engine.Run(2.5f);
 		Assert.Equal(barrels, Count<explosive>());
 		EnemyStuff toothy = Spawn(0, 3, 6, out _);

@@ -67,14 +67,6 @@ public class JobsTests : IDisposable
 		return foe;
 	}
 
-	static void Attack(float x, float y)
-	{
-		Engine.SetAxis("Horizontal", x); Engine.SetAxis("Vertical", y);
-		Engine.Frame();
-		Engine.SetAxis("Horizontal", 0); Engine.SetAxis("Vertical", 0);
-		Engine.Press("Attack");
-		Engine.Run(0.1f);
-	}
 
 	// ---- 1. title menu, 2. sign-in ----
 
@@ -196,7 +188,7 @@ public class JobsTests : IDisposable
 		Foe("Screamer", -0.2f, -0.9f, 10);
 		Foe("Screamer", 0.2f, -0.9f, 10);
 		Engine.Frame();
-		Attack(0, 0);
+		World.Attack(0, 0, 0.1f);
 		Assert.Equal("60", TextOf("ScoreAmount"));
 		Assert.Equal("60", TextOf("ScoreAmountOL"));
 		Assert.Equal("2", keeper.comboCountFill.text);
@@ -261,7 +253,7 @@ public class JobsTests : IDisposable
 		player.health = 50;
 		Foe("Screamer", 0, -0.9f, 10);
 		Engine.Frame();
-		Attack(0, 0);
+		World.Attack(0, 0, 0.1f);
 		Assert.Equal(0, Count("Screamer(Clone)"));
 		Assert.Equal(54, player.health);
 	}
@@ -397,7 +389,7 @@ public class JobsTests : IDisposable
 		Scenes.At(Scenes.Make("Wall", typeof(BoxCollider2D)), 9, 0).tag = "Wall";
 		foe = Foe("Screamer", 5, 0, 200);
 		foe.canMove = false;
-		Attack(1, 0);
+		World.Attack(1, 0, 0.1f);
 		Engine.Run(0.1f);
 		Assert.Equal(1, Count("Laser(Clone)"));
 		Engine.Run(3);

@@ -39,4 +39,14 @@ public static class World
 		GameObject.Find("Player").transform.position = new Vector3(x, y, 0);
 		Engine.Run(0.1f);
 	}
+
+	/// <summary>A step of input toward a side, so the player faces it, then a swing, then time.</summary>
+	public static void Attack(float x, float y, float seconds)
+	{
+		Engine.SetAxis("Horizontal", x); Engine.SetAxis("Vertical", y);
+		Engine.Frame();
+		Engine.SetAxis("Horizontal", 0); Engine.SetAxis("Vertical", 0);
+		Engine.Press("Attack");
+		Engine.Run(seconds);
+	}
 }
