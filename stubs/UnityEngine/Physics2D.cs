@@ -5,8 +5,6 @@ using System;
 
 namespace UnityEngine
 {
-	public enum ForceMode2D { Force, Impulse }
-
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
@@ -15,12 +13,8 @@ namespace UnityEngine
 		public bool isKinematic;
 		public float drag;		// linear drag, as a prefab sets it: velocity *= 1 / (1 + drag * dt) each step
 
-		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
-		public void AddForce(Vector2 force, ForceMode2D mode)
-		{
-			float step = mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1;
-			velocity += force * (step / mass);
-		}
+		// A force over one fixed step.
+		public void AddForce(Vector2 force) { velocity += force * (Time.fixedDeltaTime / mass); }
 
 		internal void Step(float dt)
 		{
