@@ -38,17 +38,11 @@ public class BoardCreatorTests
 
 	static string Load(string scene)
 	{
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try
-		{
+		return World.Log(() => {
 			Application.LoadLevel(scene);
 			Engine.Frame();
 			Engine.Frame();
-		}
-		finally { Console.SetOut(console); }
-		return log.ToString();
+		});
 	}
 
 	static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
@@ -58,7 +52,6 @@ public class BoardCreatorTests
 	{
 		Engine.Reset();
 		Engine.SceneBuilder = Build;
-		ScoreKeeper.instance = null;
 
 		string log = Load("Dungeon");
 		int rooms = Count("Room");
@@ -86,7 +79,6 @@ public class BoardCreatorTests
 	{
 		Engine.Reset();
 		Engine.SceneBuilder = Build;
-		ScoreKeeper.instance = null;
 
 		string log = Load("Store");
 		Assert.Equal(0, Count("Room"));
@@ -117,21 +109,5 @@ public class StartedPartsTests
 
 		Engine.Run(1.5f);
 		Assert.True(GameObject.Find("Shot(Clone)").transform.position.x > 0.5f);
-	}
-
-	[Fact]
-	public void GameCenterLoadViewAuthenticatesAtStart()
-	{
-		Engine.Reset();
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try
-		{
-			new GameObject("GameCenter").AddComponent<gameCenterLoadView>();
-			Engine.Frame();
-		}
-		finally { Console.SetOut(console); }
-		Assert.Contains("Authenticated, checking achievements", log.ToString());
 	}
 }

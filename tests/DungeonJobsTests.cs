@@ -70,15 +70,6 @@ public class DungeonJobsTests
 		Engine.Run(0.3f);
 	}
 
-	static string Log(Action run)
-	{
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try { run(); } finally { Console.SetOut(console); }
-		return log.ToString();
-	}
-
 	// ---- 6. the floor ----
 
 	[Fact]
@@ -262,7 +253,7 @@ public class DungeonJobsTests
 		Ghost.transform.position = new Vector3(4, 4.5f, 0);
 		int walls = Count("Wall");
 		guard = Guard(player);
-		string log = Log(() => { Send(Ghost, "AOEAttack"); Engine.Run(0.1f); });
+		string log = World.Log(() => { Send(Ghost, "AOEAttack"); Engine.Run(0.1f); });
 		Assert.Equal((walls - 2, guard), (Count("Wall"), Guard(player)));
 		Assert.Contains("AstarPath: graph updated", log);
 		World.Walk(4, 3);
@@ -516,7 +507,7 @@ public class DungeonJobsTests
 		Assert.Equal(barrels, Count<explosive>());
 		EnemyStuff toothy = Spawn(0, 3, 6, out _);
 		int guard = Guard(player);
-		string log = Log(() => Engine.Run(1));
+		string log = World.Log(() => Engine.Run(1));
 
 		Assert.Equal((0, 0, 2 * barrels), (Count<explosive>(), Count("Wall"), walls));
 		Assert.Contains("AstarPath: graph updated around (0.00, 3.50, 0.00)", log);

@@ -15,17 +15,6 @@ public class JobsTests : IDisposable
 
 	// ---- helpers ----
 
-	/// <summary>What the scripts write to the console while the action runs.</summary>
-	static string Log(Action action)
-	{
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try { action(); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
-	}
-
 	/// <summary>A fresh run through the title into the start room, with a saved value set first.</summary>
 	static PlayerMovement StartRoom(string key = null, int value = 0)
 	{
@@ -77,7 +66,7 @@ public class JobsTests : IDisposable
 		World.Load("Title");
 		PlayerPrefs.SetInt("Highscore", 4321);
 		ScoreKeeper.score = 99;
-		string log = Log(() => { Send("SubmitScoreButton", "SubmitScore"); Send("LeaderboardButton", "LeaderBoard"); });
+		string log = World.Log(() => { Send("SubmitScoreButton", "SubmitScore"); Send("LeaderboardButton", "LeaderBoard"); });
 		Assert.Contains("score submission successful!! :D", log);
 		Assert.Contains("ScrungeonScores: 4321", log);
 		Assert.DoesNotContain("ScrungeonScores: 99" + Environment.NewLine, log);
@@ -92,7 +81,7 @@ public class JobsTests : IDisposable
 	public void SignInAuthenticatesAtStartLoadsAchievementsAndStaysAcrossLoads()
 	{
 		World.Reset();
-		string log = Log(() => { World.Load("Title"); Engine.Frame(); });
+		string log = World.Log(() => { World.Load("Title"); Engine.Frame(); });
 		Assert.True(Social.localUser.authenticated);
 		int signedIn = log.IndexOf("Authenticated, checking achievements");
 		Assert.True(signedIn >= 0 && log.IndexOf("Error: no achievements found") > signedIn);
@@ -114,7 +103,7 @@ public class JobsTests : IDisposable
 
 		TakeWeapon();
 		Assert.True(player.hasWeapon && !block.activeSelf);
-		Assert.Contains("Everyplay: recording started", Log(() => Enter(0, 6)));
+		Assert.Contains("Everyplay: recording started", World.Log(() => Enter(0, 6)));
 		Assert.Equal("Dungeon 1", Application.loadedLevelName);
 		Assert.Equal(1, ScoreKeeper.level);
 	}
@@ -265,11 +254,11 @@ public class JobsTests : IDisposable
 		player.devilsOrb.SetActive(true);
 		player.legendsShield.SetActive(true);
 		EnemyStuff foe = Foe("Screamer", -1.2f, 0, 100);
-		string log = Log(() => Engine.Run(0.5f));
+		string log = World.Log(() => Engine.Run(0.5f));
 		Assert.Equal(0, Vector3.Distance(player.devilsOrb.transform.position, new Vector3(0, 1.2f, 0)), 1);
 		Assert.Equal(0, Vector3.Distance(player.legendsShield.transform.position, new Vector3(-1.04f, 0.6f, 0)), 1);
 		Assert.Equal(100, foe.health);
-		log += Log(() => Engine.Run(0.7f));
+		log += World.Log(() => Engine.Run(0.7f));
 		Assert.Contains("attack strength sent :  3", log);
 		Assert.Contains(foe.health, new[] { 97, 96 });
 
@@ -285,7 +274,7 @@ public class JobsTests : IDisposable
 		PlayerMovement player = StartRoom();
 		player.blueBotsEye.SetActive(true);
 		EnemyStuff foe = Foe("Screamer", -2.5f, 2.5f, 100);
-		string log = Log(() => Engine.Run(4.6f));
+		string log = World.Log(() => Engine.Run(4.6f));
 		Assert.Equal(2, Lines(log, "Force added"));
 		Assert.InRange(foe.health, 100 - 2 * 12, 99);
 
@@ -293,7 +282,7 @@ public class JobsTests : IDisposable
 		foe.transform.position = new Vector3(-20, 20, 0);
 		Engine.Run(0.1f);
 		Assert.Null(player.blueBotsEye.GetComponent<blueBotsEye>().target);
-		Assert.DoesNotContain("Force added", Log(() => Engine.Run(3)));
+		Assert.DoesNotContain("Force added", World.Log(() => Engine.Run(3)));
 	}
 
 	[Fact]
@@ -432,8 +421,8 @@ public class JobsTests : IDisposable
 		ScoreKeeper.level = 4;
 		ScoreKeeper.score = 2468;
 		player.totalCoins = 3;
-		Assert.Contains("score submission successful!! :D", Log(() => Send("UIEvents", "Restart")));
-		Assert.Contains("ScrungeonScores: 2468", Log(() => Social.ShowLeaderboardUI()));
+		Assert.Contains("score submission successful!! :D", World.Log(() => Send("UIEvents", "Restart")));
+		Assert.Contains("ScrungeonScores: 2468", World.Log(() => Social.ShowLeaderboardUI()));
 		Engine.Frame();
 		Assert.Equal("StartRoom", Application.loadedLevelName);
 		Assert.Equal(12, PlayerPrefs.GetInt("FurthestDungeonLevel"));
@@ -442,9 +431,9 @@ public class JobsTests : IDisposable
 		Assert.Equal(0, ScoreKeeper.score);
 
 		ScoreKeeper.score = 1357;
-		Assert.Contains("Everyplay: sharing", Log(() => Send("UIEvents", "EveryPlayScreen")));
-		Assert.Contains("Everyplay: sharing", Log(() => Send("DeathScreenControls", "EveryPlayScreen")));
-		Assert.Contains("ScrungeonScores: 1357", Log(() => Social.ShowLeaderboardUI()));
+		Assert.Contains("Everyplay: sharing", World.Log(() => Send("UIEvents", "EveryPlayScreen")));
+		Assert.Contains("Everyplay: sharing", World.Log(() => Send("DeathScreenControls", "EveryPlayScreen")));
+		Assert.Contains("ScrungeonScores: 1357", World.Log(() => Social.ShowLeaderboardUI()));
 	}
 
 	// ---- 15. pause, options and map ----
@@ -594,7 +583,7 @@ public class JobsTests : IDisposable
 		World.Reset();
 		World.Load("Title");
 		PlayerPrefs.SetInt("BossesKilled", 3);
-		Assert.Contains("Player prefs deleted", Log(() => Send("DebugButtons", "Erase")));
+		Assert.Contains("Player prefs deleted", World.Log(() => Send("DebugButtons", "Erase")));
 		Assert.Equal(0, PlayerPrefs.GetInt("BossesKilled"));
 	}
 
@@ -651,10 +640,10 @@ public class JobsTests : IDisposable
 		ScoreKeeper.level = 6;
 		for (int i = 0; i < 5; i++) player.PlayerHit();
 		Engine.SetAxis("Horizontal", 1);
-		string log = Log(() => Engine.Frame());
+		string log = World.Log(() => Engine.Frame());
 		Assert.True(player.isDead && PlayerMovement_MP.playerDead);
 		Assert.False(player.GetComponent<SpriteRenderer>().enabled || Get<SpriteRenderer>("Shadow").enabled);
-		log += Log(() => Engine.Run(1.9f));
+		log += World.Log(() => Engine.Run(1.9f));
 		Assert.Equal(0.25f, Time.timeScale);
 		Assert.Equal(0, player.transform.position.x);
 		Assert.Equal(1, Lines(log, "player died!"));
@@ -712,11 +701,11 @@ public class JobsTests : IDisposable
 	{
 		StartRoom();
 		GameObject agent = Scenes.At(Scenes.Make("Agent", typeof(Pathfinding.Seeker), typeof(AstarAI)), -10, 0);
-		Assert.Contains("Yay, we got a path back. Did it have an error? False", Log(() => Engine.Run(2)));
+		Assert.Contains("Yay, we got a path back. Did it have an error? False", World.Log(() => Engine.Run(2)));
 		Assert.InRange(agent.transform.position.x, -6.1f, -5.9f);
 
 		World.Walk(0, 5);
-		Assert.Contains("End Of Path Reached", Log(() => Engine.Run(3)));
+		Assert.Contains("End Of Path Reached", World.Log(() => Engine.Run(3)));
 		Assert.InRange(agent.transform.position.x, -3f, -2.9f);
 		Assert.Equal(0, agent.transform.position.y);
 
@@ -756,7 +745,7 @@ public class JobsTests : IDisposable
 		GameObject copy = Scenes.Make("PlayerStatusCanvas", typeof(Canvas), typeof(playerUIKeep));
 		GameObject platform = Scenes.Make("TouchOnly", typeof(PlatformSpecificItem));
 		Assert.False(platform.activeSelf);
-		string log = Log(() => Scenes.Make("ConsolePro", typeof(FlyingWormConsole3.ConsoleProRemoteServer)));
+		string log = World.Log(() => Scenes.Make("ConsolePro", typeof(FlyingWormConsole3.ConsoleProRemoteServer)));
 		Assert.Contains("Console Pro Remote Server is disabled in release mode", log);
 		Engine.Frame();
 		Assert.True(copy == null);

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 
 // Starts each test from an empty world with the example's scenes, as the start does.
@@ -48,5 +50,16 @@ public static class World
 		Engine.SetAxis("Horizontal", 0); Engine.SetAxis("Vertical", 0);
 		Engine.Press("Attack");
 		Engine.Run(seconds);
+	}
+
+	/// <summary>What the scripts write to the console while the action runs.</summary>
+	public static string Log(Action action)
+	{
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try { action(); }
+		finally { Console.SetOut(console); }
+		return log.ToString();
 	}
 }
