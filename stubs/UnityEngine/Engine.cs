@@ -73,8 +73,13 @@ namespace UnityEngine
 			Input.NextFrame();
 			float delta = FrameTime * Time.timeScale;
 			Time.time += delta;
-			foreach (Behaviour b in Live())
-				if (!b.started && b.isActiveAndEnabled && !b.destroyed) { b.started = true; Call(b, "Start", null); }
+			// What a Start makes starts in the same pass, before the physics step, as in Unity.
+			for (bool starting = true; starting; )
+			{
+				starting = false;
+				foreach (Behaviour b in Live())
+					if (!b.started && b.isActiveAndEnabled && !b.destroyed) { b.started = starting = true; Call(b, "Start", null); }
+			}
 			fixedClock += delta;
 			while (fixedClock >= Time.fixedDeltaTime - 1e-5f)
 			{
