@@ -12,10 +12,12 @@ using UnityEngine.UI;
 //   quit              stop (the end of input stops too)
 public static class Program
 {
-	public static void Main()
+	public static void Main(string[] args)
 	{
 		Scenes.Install();
-		Application.LoadLevel(0);
+		// A scene named on the command line loads first, as playing an open scene in the editor does.
+		if (args.Length > 0) Application.LoadLevel(args[0]);
+		else Application.LoadLevel(0);
 		Engine.Frame();
 		string line;
 		while ((line = Console.ReadLine()) != null && Command(line)) { }

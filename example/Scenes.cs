@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
 	public static readonly string[] Names = { "Title", "StartRoom", "Dungeon 1", "Dungeon 2", "Dungeon 3", "Dungeon 4", "Dungeon 5", "Store",
-		"BossLevel001", "BossLevel002", "BossLevel003", "BossLevel004", "BossLevel004_Arena", "BetaThankYou" };
+		"BossLevel001", "BossLevel002", "BossLevel003", "BossLevel004", "BossLevel004_Arena", "BetaThankYou", "Multiplayer" };
 
 	// The scene's own HUD, looked up again by ScoreKeeper on every load.
 	static readonly string[] hudTexts = { "ScoreAmount", "ScoreAmountOL", "DungeonFloor", "DungeonFloorOL" };
@@ -37,6 +37,7 @@ public static partial class Scenes
 		if (name.StartsWith("Dungeon ")) { Common(name).dungeon = true; Dungeon(int.Parse(name.Substring(8))); return; }
 		if (name == "Store") { Common(name).shop = true; Store(); return; }
 		if (name == "BetaThankYou") { Common(name); BetaThankYou(); return; }
+		if (name == "Multiplayer") { Multiplayer(); return; }
 		Boss(name);
 	}
 
@@ -403,5 +404,32 @@ public static partial class Scenes
 		GameObject machine = At(Make(name, typeof(interactiveMenuItems), typeof(Animator)), x, y);
 		Trigger<BoxCollider2D>(machine, 1);
 		return machine.GetComponent<interactiveMenuItems>();
+	}
+
+	// ---- the multiplayer arena, loaded when the start is given its name ----
+
+	/// <summary>The multiplayer player with the bars, shadow, shields, camera and touch rig it uses.</summary>
+	static void Multiplayer()
+	{
+		GameObject camera = Make("Main Camera", typeof(Camera), typeof(cameraShake));
+		camera.tag = "MainCamera";
+		Make("CF2-Rig");
+		GameObject bars = Make("MultiplayerCanvas", typeof(Canvas));
+		foreach (string bar in new[] { "Stamina", "Health" })
+		{
+			Child(bars, bar + "Bar", 0, 0, typeof(Slider)).GetComponent<Slider>().maxValue = 100;
+			Child(bars, bar + "Fill", 0, 0, typeof(Image));
+		}
+		GameObject go = Make("PlayerMP", typeof(PlayerMovement_MP), typeof(Animator), typeof(SpriteRenderer));
+		go.tag = "Player";
+		Child(go, "Shadow", 0, -0.4f, typeof(SpriteRenderer)).tag = "PlayerShadow";
+		PlayerMovement_MP player = go.GetComponent<PlayerMovement_MP>();
+		player.camShake = camera;
+		player.canUseShield = true;
+		player.shieldRegenTimer = 1;
+		player.shield_L = Child(go, "Shield_L", -0.5f, 0);
+		player.shield_R = Child(go, "Shield_R", 0.5f, 0);
+		player.shield_U = Child(go, "Shield_U", 0, 0.5f);
+		player.shield_D = Child(go, "Shield_D", 0, -0.5f);
 	}
 }

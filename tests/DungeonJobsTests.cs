@@ -195,10 +195,15 @@ public class DungeonJobsTests
 		World.Walk(0, -10);
 		EnemyStuff toothy = Spawn(0, 3, -10, out _);
 		Send(toothy, "Frozen");
+		Vector3 at = toothy.transform.position;
 		Engine.Run(2);
-		Assert.Equal((true, 0f, false), (toothy.icecube.activeSelf, toothy.anim.speed, toothy.anim.GetBool("attack")));
-		Engine.Run(3.2f);
-		Assert.Equal((false, true), (toothy.frozen, toothy.anim.GetBool("attack")));
+		Assert.Equal((true, 0f, false, at), (toothy.icecube.activeSelf, toothy.anim.speed, toothy.anim.GetBool("attack"), toothy.transform.position));
+		Engine.Run(2.8f);
+		Assert.Equal(at, toothy.transform.position);
+		Engine.Run(0.4f);
+		Assert.False(toothy.frozen);
+		Engine.Run(1.5f);
+		Assert.True(toothy.anim.GetBool("attack"));
 		World.Walk(-3, -10);
 		Engine.Run(1.2f);
 		Assert.False(toothy.icecube.activeSelf);

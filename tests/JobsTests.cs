@@ -396,6 +396,7 @@ public class JobsTests : IDisposable
 		ScoreKeeper.score = 300;
 		player.totalCoins = 7;
 		PlayerPrefs.SetInt("TotalCoins", 10);
+		coinPickup.vacuumRange = 5;	// the magic magnet's
 		player.PlayerHit(100000);
 		Engine.Run(0.05f);
 		Assert.True(player.isDead && Get<Button>("DeadRestartButton").interactable);
@@ -411,6 +412,7 @@ public class JobsTests : IDisposable
 		Engine.Frame();
 		Assert.NotSame(player, Get<PlayerMovement>("Player"));
 		Assert.False(Get<PlayerMovement>("Player").isDead || Shown("DeadRestartButton"));
+		Assert.Equal(2.5f, coinPickup.vacuumRange);
 	}
 
 	[Fact]
@@ -421,6 +423,7 @@ public class JobsTests : IDisposable
 		ScoreKeeper.level = 4;
 		ScoreKeeper.score = 2468;
 		player.totalCoins = 3;
+		Send("PauseZone", "Pause");
 		Assert.Contains("score submission successful!! :D", World.Log(() => Send("UIEvents", "Restart")));
 		Assert.Contains("ScrungeonScores: 2468", World.Log(() => Social.ShowLeaderboardUI()));
 		Engine.Frame();
@@ -429,6 +432,7 @@ public class JobsTests : IDisposable
 		Assert.Equal(3, PlayerPrefs.GetInt("TotalCoins"));
 		Assert.Equal(0, PlayerPrefs.GetInt("PlayerDeath"));
 		Assert.Equal(0, ScoreKeeper.score);
+		Assert.Equal(1, Time.timeScale);
 
 		ScoreKeeper.score = 1357;
 		Assert.Contains("Everyplay: sharing", World.Log(() => Send("UIEvents", "EveryPlayScreen")));
@@ -441,7 +445,8 @@ public class JobsTests : IDisposable
 	[Fact]
 	public void PauseStopsTimeAndShowsTheMenuUntilPressedAgain()
 	{
-		StartRoom();
+		PlayerMovement player = StartRoom();
+		World.Walk(3, 0);
 		GameObject rig = GameObject.Find("CF2-Rig");
 		Canvas menu = Get<Canvas>("PlayerStatusCanvas");
 		Toggle shake = Get<Toggle>("ShakeToggle");
@@ -452,6 +457,9 @@ public class JobsTests : IDisposable
 		Assert.Equal(time, Time.time);
 		Assert.True(menu.enabled && shake.interactable);
 		Assert.False(rig.activeSelf || Get<Canvas>("ItemInfoCanvas").enabled || Get<Button>("MiniMapButton").enabled);
+		Engine.Press("Action");
+		Engine.Frame();
+		Assert.False(player.hasWeapon);
 
 		Send("PauseZone", "Pause");
 		Assert.Equal(1, Time.timeScale);
@@ -589,35 +597,10 @@ public class JobsTests : IDisposable
 
 	// ---- 20. multiplayer player ----
 
-	/// <summary>A scene holding the multiplayer player with the bars, shadow, shields and camera it finds.</summary>
-	static void Arena(string name)
-	{
-		GameObject camera = Scenes.Make("Main Camera", typeof(Camera), typeof(cameraShake));
-		camera.tag = "MainCamera";
-		foreach (string bar in new[] { "Stamina", "Health" })
-		{
-			Scenes.Make(bar + "Bar", typeof(Slider)).GetComponent<Slider>().maxValue = 100;
-			Scenes.Make(bar + "Fill", typeof(Image));
-		}
-		GameObject go = Scenes.Make("PlayerMP", typeof(PlayerMovement_MP), typeof(Animator), typeof(SpriteRenderer));
-		go.tag = "Player";
-		Scenes.Child(go, "Shadow", 0, -0.4f, typeof(SpriteRenderer)).tag = "PlayerShadow";
-		PlayerMovement_MP player = go.GetComponent<PlayerMovement_MP>();
-		player.camShake = camera;
-		player.canUseShield = true;
-		player.shieldRegenTimer = 1;
-		player.shield_L = Scenes.Child(go, "Shield_L", -0.5f, 0);
-		player.shield_R = Scenes.Child(go, "Shield_R", 0.5f, 0);
-		player.shield_U = Scenes.Child(go, "Shield_U", 0, 0.5f);
-		player.shield_D = Scenes.Child(go, "Shield_D", 0, -0.5f);
-	}
-
 	static PlayerMovement_MP Arena()
 	{
 		World.Reset();
-		Engine.Scenes = new[] { "Arena" };
-		Engine.SceneBuilder = Arena;
-		World.Load("Arena");
+		World.Load("Multiplayer");
 		return Get<PlayerMovement_MP>("PlayerMP");
 	}
 

@@ -291,6 +291,9 @@ public class PlayerMovementTests
 		Take();
 		Assert.Equal((99, false, 0), (p.currentCoins, p.hasWeapon, p.weaponAttack));
 		Assert.NotNull(GameObject.Find("Item"));
+		Assert.Equal(Color.grey, mace.GetComponent<SpriteRenderer>().color);
+		Engine.Run(1.05f);
+		Assert.Equal(Color.white, mace.GetComponent<SpriteRenderer>().color);
 		p.currentCoins = 130;
 		Take();
 		Assert.Equal((30, true, 40), (p.currentCoins, p.hasWeapon, p.weaponAttack));

@@ -178,16 +178,15 @@ public class EnemyStuff : MonoBehaviour {
 
 		//if the enemy can move:
 		if (canMove) {
-			// This branch also hides the ice cube when a thawed enemy starts chasing. Its
-			// pathfinder result is overwritten by the stop-range check below either way.
+			// This branch also hides the ice cube when a thawed enemy starts chasing.
 			if (distance <= searchRange && distance >= stopRange && frozen == false) { //if enemy is within search range
 				pathfinder.enabled = true; //get the enemy to follow
 				icecube.SetActive (false);
 
 			} 
-			// Inside stopRange the enemy halts. Everywhere else, even beyond searchRange, the
-			// pathfinder is enabled as long as canMove holds.
-			if (distance <= stopRange) { //if enemy is within stop range
+			// Inside stopRange, or frozen, the enemy halts. Everywhere else, even beyond
+			// searchRange, the pathfinder is enabled as long as canMove holds.
+			if (distance <= stopRange || frozen == true) { //if enemy is within stop range
 				pathfinder.enabled = false; //stop following
 			} else {
 				pathfinder.enabled = true;

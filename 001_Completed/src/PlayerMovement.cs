@@ -117,6 +117,7 @@ public class PlayerMovement : MonoBehaviour {
 
 	void Start () {
 		anim = GetComponent<Animator>();
+		coinPickup.vacuumRange = 2.5f; //a new run has no magnet
 
 		UpdateStats();
 		health = totalMaxHealth;
@@ -248,9 +249,10 @@ public class PlayerMovement : MonoBehaviour {
 
 	void TakeItem (itemGenerator item) {
 
-		// A shop item needs enough coins; otherwise nothing happens.
+		// A shop item needs enough coins; otherwise it blinks.
 		if (item.shopItem) {
 			if (currentCoins < item.price) {
+				item.StartCoroutine("Blink");
 				return;
 			}
 			currentCoins -= item.price;

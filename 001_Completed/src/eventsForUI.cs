@@ -50,6 +50,7 @@ public class eventsForUI : MonoBehaviour {
 
 		Destroy (GameObject.Find ("PlayerStatusCanvas").gameObject);
 		BoardCreator.dark = false;
+		Time.timeScale = 1f; //the pause menu stopped time
 		// Application.LoadLevel finishes loading only after this frame, so the coin banking and
 		// player teardown below still run before the new scene appears.
 		Application.LoadLevel (1);
