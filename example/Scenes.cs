@@ -154,6 +154,7 @@ public static partial class Scenes
 		player.attackDown.GetComponent<playerAttackVolume>().down = true;
 		player.attackLeft.GetComponent<playerAttackVolume>().left = true;
 		player.attackRight.GetComponent<playerAttackVolume>().right = true;
+		foreach (GameObject volume in new[] { player.attackUp, player.attackDown, player.attackLeft, player.attackRight }) Laser(volume);
 
 		GameObject wallCheck = Child(go, "OuterWallCheck", 1, 0, typeof(outerWallCheck));
 		wallCheck.GetComponent<outerWallCheck>().player = player;
@@ -176,6 +177,7 @@ public static partial class Scenes
 		player.legendsShield.tag = "Shield";
 		player.legendsShield.GetComponent<legendsShield>().player = go;
 		player.legendsShield.GetComponent<legendsShield>().speed = 120;
+		player.legendsShield.AddComponent<shieldEffects>().originalScale = Child(player.legendsShield, "ShieldSprite", 0, 0, typeof(SpriteRenderer)).transform;
 		Trigger<BoxCollider2D>(player.legendsShield, 0.5f);
 
 		GameObject launcher = Child(go, "SoulLauncher", 0, 0, typeof(launcherScript));
@@ -196,6 +198,12 @@ public static partial class Scenes
 			power.SetActive(false);
 
 		Child(go, "Shadow", 0, -0.4f, typeof(SpriteRenderer)).tag = "PlayerShadow";
+
+		// The death screen on a canvas of its own, shown over the game, kept and restarted with the player.
+		GameObject death = Child(Child(go, "DeathCanvas", 0, 0, typeof(Canvas)), "DeathScreen", 0, 0, typeof(Image));
+		Child(death, "DeadRestartButton", 0, 0, typeof(Button), typeof(Text)).GetComponent<Text>().text = "YOU DIED - RESTART";
+		death.SetActive(false);
+		player.deathScreen = death;
 	}
 
 	static GameObject AttackVolume(GameObject player, string name, float x, float y)
@@ -205,6 +213,18 @@ public static partial class Scenes
 		Trigger<BoxCollider2D>(volume, 0.8f).enabled = false;
 		volume.GetComponent<playerAttackVolume>().breakParticles = Asset("BreakParticles", typeof(destroyParticles));
 		return volume;
+	}
+
+	/// <summary>Lets an attack volume fire a laser of its own direction, which flies until a wall stops it.</summary>
+	static void Laser(GameObject volume)
+	{
+		playerAttackVolume swing = volume.GetComponent<playerAttackVolume>();
+		swing.canFireLaser = true;
+		swing.laserProjectile = Asset("Laser", typeof(playerAttackVolume), typeof(Rigidbody2D));
+		playerAttackVolume laser = swing.laserProjectile.GetComponent<playerAttackVolume>();
+		laser.isLaser = true;
+		laser.up = swing.up; laser.down = swing.down; laser.left = swing.left; laser.right = swing.right;
+		Trigger<BoxCollider2D>(swing.laserProjectile, 0.3f);
 	}
 
 	static GameObject LaunchPoint(GameObject launcher, string name, float x, float y)
@@ -231,6 +251,7 @@ public static partial class Scenes
 	public static GameObject Projectile(string name, bool playerShot)
 	{
 		GameObject shot = Asset(name, typeof(projectile), typeof(Rigidbody2D));
+		shot.tag = "Projectile";
 		projectile bullet = shot.GetComponent<projectile>();
 		bullet.playerProjectile = playerShot;
 		bullet.speed = 18000;
@@ -268,16 +289,15 @@ public static partial class Scenes
 		GameObject map = Child(canvas, "MiniMapButton", 0, 0, typeof(miniMapButton), typeof(Button));
 		map.GetComponent<miniMapButton>().fullscreenMap = Child(canvas, "FullscreenMap", 0, 0, typeof(Image));
 		map.GetComponent<miniMapButton>().fullscreenMap.SetActive(false);
-		Child(canvas, "ShakeToggle", 0, 0, typeof(optionToggles), typeof(Toggle)).GetComponent<optionToggles>().isShakeToggle = true;
-		Child(canvas, "SoundToggle", 0, 0, typeof(optionToggles), typeof(Toggle)).GetComponent<optionToggles>().isAudioToggle = true;
+		optionToggles shake = Child(canvas, "ShakeToggle", 0, 0, typeof(optionToggles), typeof(Toggle)).GetComponent<optionToggles>();
+		shake.isShakeToggle = shake.shakeOn = true;
+		optionToggles sound = Child(canvas, "SoundToggle", 0, 0, typeof(optionToggles), typeof(Toggle)).GetComponent<optionToggles>();
+		sound.isAudioToggle = sound.soundOn = true;
+		Child(canvas, "DebugButtons", 0, 0, typeof(DebugButtons));
 		Child(canvas, "PlayTimer", 0, 0, typeof(PlayTimerScript));
 		Child(canvas, "PlayTime", 0, 0, typeof(Text), typeof(playtimeAmount));
 		Child(canvas, "UIEvents", 0, 0, typeof(eventsForUI), typeof(AudioSource));
 		Child(canvas, "DeathScreenControls", 0, 0, typeof(deathScreenControls));
-		GameObject death = Child(canvas, "DeathScreen", 0, 0, typeof(Image));
-		Child(death, "DeadRestartButton", 0, 0, typeof(Button), typeof(Text)).GetComponent<Text>().text = "YOU DIED - RESTART";
-		death.SetActive(false);
-		GameObject.Find("Player").GetComponent<PlayerMovement>().deathScreen = death;
 	}
 
 	// ---- objects of every scene but the title ----
@@ -321,6 +341,9 @@ public static partial class Scenes
 		Make("SubmitScoreButton", typeof(submitHighScore), typeof(Button), typeof(Text)).GetComponent<Text>().text = "SUBMIT HIGHSCORE";
 		Make("DebugButtons", typeof(DebugButtons));
 		Make("GameCenter", typeof(gameCenterLoadView));
+		Make("Backdrop", typeof(SpriteRenderer), typeof(scroll));
+		Make("TouchControlsHint", typeof(PlatformSpecificItem));
+		Make("ConsolePro", typeof(FlyingWormConsole3.ConsoleProRemoteServer));
 	}
 
 	// ---- index 1: the start room ----
@@ -354,6 +377,8 @@ public static partial class Scenes
 		}
 		Machine("BestiaryMachine", -3, -3).bestiaryLoad = true;
 		Machine("SharingMachine", 0, -3).everyplayLoad = true;
+		// A path agent in the far corner: it asks its path to the player at its start and walks it.
+		At(Make("PathAgent", typeof(Pathfinding.Seeker), typeof(AstarAI)), -16, -8);
 	}
 
 	/// <summary>A start room item of the given tier (its rarity and level), kept still by startRoomItem.</summary>
@@ -385,7 +410,7 @@ public static partial class Scenes
 		Trigger<BoxCollider2D>(portal, 1);
 		portalCollider shortcut = portal.GetComponent<portalCollider>();
 		shortcut.startRoomShortcutPortal = true;
-		shortcut.dungeonFloorPortalValue = floor;
+		shortcut.dungeonFloorPortalValue = floor - 1;	// LevelSkip and NextLevel both start: one floor on
 		shortcut.stairBlock = Child(portal, "StairBlock", 0, 0);
 		GameObject bossPortal = Child(portal, "BossPortal00" + boss, -2, 0, typeof(portalCollider));
 		Trigger<BoxCollider2D>(bossPortal, 1);

@@ -161,6 +161,7 @@ public static partial class Scenes
 		power.accessory = power.bossPower = power.legendary = true;
 		power.boss001Ability = level == 1; power.boss002Ability = level == 2;
 		power.boss003Ability = level == 3; power.boss004Ability = level == 4;
+		power.itemType = new[] { "Slam Power", "Frost Power", "Heart Power", "Mouth Power" }[level - 1];
 		drop.SetActive(false);
 		boss.itemDrop = drop;
 

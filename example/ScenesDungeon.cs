@@ -33,7 +33,7 @@ public static partial class Scenes
 		edge.GetComponent<BoxCollider2D>().size = new Vector2(1, 20);
 		// A ghost haunting the end of the hall: it wakes when the player comes within its reach,
 		// then follows, and screams when its animation says so.
-		GameObject ghost = At(Instantiate(Enemy("Screamer")), 22, -4);
+		GameObject ghost = At(Instantiate(Enemy("Screamer")), 25, -4);
 		ghost.name = "Screamer";
 		ghost.GetComponent<EnemyStuff>().canMove = false;
 
@@ -43,7 +43,8 @@ public static partial class Scenes
 		At(Instantiate(Pickup("DefencePickup", false, true).gameObject), 8, -2).name = "DefencePickup";
 		At(Buff("AttackBuff", buff => { buff.attack = true; buff.buffValue = 5; }), 11, -2).name = "AttackBuff";
 		At(Buff("SpeedBuff", buff => { buff.speed = true; buff.speedBuffValue = 0.2f; }), 14, -2).name = "SpeedBuff";
-		Trigger<BoxCollider2D>(At(Make("FullHealSpot", typeof(fullHealSpot)), 17, -2), 1);
+		At(Buff("DefRegenBuff", buff => { buff.defRegen = true; buff.speedBuffValue = 5; }), 17, -2).name = "DefRegenBuff";
+		Trigger<BoxCollider2D>(At(Make("FullHealSpot", typeof(fullHealSpot)), 20, -2), 1);
 
 		// The hazards row.
 		GameObject floor = At(Make("DamageFloor", typeof(groundDamage)), 2, -6);
@@ -56,6 +57,14 @@ public static partial class Scenes
 		At(Instantiate(Crate()), 10, -6).name = "Crate";
 		At(Instantiate(IceSpike()), 12, -6).name = "IceSpike";
 		Make("IceSpikeSpawner", typeof(IceSpikeSpawner)).GetComponent<IceSpikeSpawner>().boss002iceSpike = IceSpike();
+		// A turret past the hall's far end, firing at the player every 5 s; its shots fly 18 units.
+		ProjectileShooter shooter = At(Make("Shooter"), 40, -6).AddComponent<ProjectileShooter>();
+		shooter.shootTimer = 5;
+		shooter.projectile = Projectile("ShooterShot", false);
+		shooter.projectile.GetComponent<projectile>().damage = 5;
+
+		// The player's drop into the floor: its animation's events (BeginRespawn, ImpactShake, EndRespawn) are sent by the host.
+		Make("Respawn", typeof(respawnObject)).GetComponent<respawnObject>().camShake = GameObject.Find("Main Camera");
 	}
 
 	static GameObject Instantiate(GameObject prefab) { return UnityEngine.Object.Instantiate(prefab); }
@@ -275,6 +284,8 @@ public static partial class Scenes
 		portal.explosionVolume.GetComponent<destroyParticles>().timeLimit = 0.2f;
 		Trigger<CircleCollider2D>(portal.explosionVolume, 2);
 		portal.explosionVolume.SetActive(false);
+		// The way out kills what it touches once the player has escaped.
+		Trigger<CircleCollider2D>(Child(exit, "Escape", 0, 0, typeof(escapeCollision)), 1);
 		return exit;
 	}
 
@@ -291,17 +302,27 @@ public static partial class Scenes
 			ShopItem(Asset("Sword"), item => { item.weapon = item.sword = true; }),
 			ShopItem(Asset("Cap"), item => { item.helmet = item.cap = true; }),
 			ShopItem(Asset("LightArmor"), item => { item.armor = item.lightArmor = true; }),
-			ShopItem(Asset("BloodRelic"), item => { item.accessory = item.bloodRelic = true; item.accessoryEffects = "Kills heal"; }) };
+			Accessory("BloodRelic", "Blood Relic", "Kills heal", item => item.bloodRelic = true),
+			Accessory("FlamestepRelic", "Flamestep Relic", "Steps burn foes", item => item.flamestepRelic = true),
+			Accessory("HerosSock", "Hero's Sock", "No harm from the floor", item => item.herosSock = true),
+			Accessory("SoulLauncher", "Soul Launcher", "Seeking souls fly at foes", item => item.soulLauncher = true),
+			Accessory("DevilsOrb", "Devil's Orb", "An orb circles and hits foes", item => item.devilsOrb = true),
+			Accessory("BlueBotsEye", "Blue Bot's Eye", "Shoots foes in range", item => item.blueBotsEye = true),
+			Accessory("LegendsShield", "Legend's Shield", "A shield circles and stops shots", item => item.legendsShield = true),
+			Accessory("MagicMagnet", "Magic Magnet", "Coins come from twice as far", item => item.magicMagnet = true),
+			Accessory("GoofyClover", "Goofy Clover", "More critical hits", item => item.goofyClover = true) };
+		GameObject exit = At(Make("StoreExit", typeof(loadDungeon)), 0, 5);
+		exit.tag = "Exit";
+		At(Make("ExitPointer", typeof(LookAt_2D)), 0, 3.5f);
 
 		// The permanent upgrades, for sale at their set price and what was bought before.
-		Upgrade("HealthUpgrade", -4, item => { item.bonusHealth = true; item.health = 10; item.accessoryEffects = "+10 MAX HP, kept"; });
-		Upgrade("AttackUpgrade", -2, item => { item.bonusAttack = true; item.attack = 5; item.accessoryEffects = "+5 ATK, kept"; });
-		Upgrade("DefenceUpgrade", 0, item => { item.bonusDefense = true; item.defense = 10; item.accessoryEffects = "+10 DEF, kept"; });
-		GameObject move = Upgrade("MoveUpgrade", 2, item => { item.bonusMove = true; item.moveSpeed = 0.05f; item.accessoryEffects = "+0.05 MV, kept"; });
-		Upgrade("FullHeal", 4, item => { item.fullHeal = true; item.price = 0; item.accessoryEffects = "Full heal"; });
+		Upgrade("HealthUpgrade", -4, item => { item.bonusHealth = true; item.health = 10; item.itemType = "Health Upgrade"; item.accessoryEffects = "+10 MAX HP, kept"; });
+		Upgrade("AttackUpgrade", -2, item => { item.bonusAttack = true; item.attack = 5; item.itemType = "Attack Upgrade"; item.accessoryEffects = "+5 ATK, kept"; });
+		Upgrade("DefenceUpgrade", 0, item => { item.bonusDefense = true; item.defense = 10; item.itemType = "Defence Upgrade"; item.accessoryEffects = "+10 DEF, kept"; });
+		GameObject move = Upgrade("MoveUpgrade", 2, item => { item.bonusMove = true; item.moveSpeed = 0.05f; item.itemType = "Move Upgrade"; item.accessoryEffects = "+0.05 MV, kept"; });
+		Upgrade("FullHeal", 4, item => { item.fullHeal = true; item.price = 0; item.itemType = "Full Heal"; item.accessoryEffects = "Full heal"; });
 		Make("MoveUpgradeCheck", typeof(maxMoveSpeedCheck)).GetComponent<maxMoveSpeedCheck>().moveUpgrade = move;
 
-		GameObject exit = At(Make("StoreExit", typeof(loadDungeon)), 0, 5);
 		Trigger<BoxCollider2D>(exit, 1);
 		exit.GetComponent<loadDungeon>().storeExit = true;
 	}
@@ -315,6 +336,12 @@ public static partial class Scenes
 		item.common = true;
 		kind(item);
 		return go;
+	}
+
+	/// <summary>A relic, small equipment or passive for the accessory slot: its name and what it does on the item panel.</summary>
+	static GameObject Accessory(string name, string type, string effects, Action<itemGenerator> kind)
+	{
+		return ShopItem(Asset(name), item => { item.accessory = true; item.itemType = type; item.accessoryEffects = effects; kind(item); });
 	}
 
 	static GameObject Upgrade(string name, float x, Action<itemGenerator> kind)

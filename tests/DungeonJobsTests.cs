@@ -6,7 +6,7 @@ using Xunit;
 
 // Jobs 5 (the store), 6 (floors), 7 (creatures), 8 (nests), 10 (pickups) and 11 (hazards), on the
 // floors and the store as the example builds them (ScenesDungeon.cs): the first barrel at (0, 3.5),
-// the pickups row at y -2, the hazards row at y -6, the hall's ghost at (22, -4), an empty lane at
+// the pickups row at y -2, the hazards row at y -6, the hall's ghost at (25, -4), an empty lane at
 // y -10. Creatures are hit as the attack volumes hit them, by the EnemyHit message, or by a swing.
 public class DungeonJobsTests
 {
@@ -415,7 +415,12 @@ public class DungeonJobsTests
 		World.Walk(11, -2);
 		World.Walk(14, -2);
 		Assert.Equal((5, 0.2f), (player.passAttack, player.passSpeed));
+		int defense = player.currentDefense;
 		World.Walk(17, -2);
+		Engine.Run(1);
+		Assert.Equal(5, player.passDefRegenSpeed);
+		Assert.InRange(player.currentDefense - defense, 5, 6);
+		World.Walk(20, -2);
 		Assert.Equal((player.totalMaxHealth, player.totalDefense), (player.health, player.currentDefense));
 	}
 

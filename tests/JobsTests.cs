@@ -475,8 +475,6 @@ public class JobsTests : IDisposable
 		GameObject camera = GameObject.Find("Main Camera");
 		Assert.True(sound.isOn && shake.isOn);
 		Send("SoundToggle", "AudioToggle");
-		Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
-		Send("SoundToggle", "AudioToggle");
 		Engine.Frame();
 		Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
 		Assert.False(sound.isOn);
@@ -486,7 +484,6 @@ public class JobsTests : IDisposable
 		Assert.True(sound.isOn);
 		Assert.Equal(1, AudioListener.volume);
 
-		Send("ShakeToggle", "ShakeToggle");
 		Send("ShakeToggle", "ShakeToggle");
 		camera.SendMessage("DeathShake");
 		Engine.Run(0.5f);
