@@ -3,9 +3,10 @@ using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The start: does the engine's part. It loads the title scene, then reads typed commands, one a line:
+// The start: does the engine's part. It loads the title scene (or the scene named on the command line),
+// then reads typed commands, one a line:
 //   axis NAME VALUE   hold an input axis (Horizontal, Vertical) at VALUE
-//   press NAME        press a button (Attack, Action, Cancel), down for the next frame
+//   press NAME        press a button (Attack, Action, Pause, ShowMap), down for the next frame
 //   send OBJECT METHOD   what a UI click or an animation event does: a message to a named object
 //   wait SECONDS      run frames
 //   screen            print every active, enabled Text as name: text

@@ -6,8 +6,8 @@ using UnityEngine.UI;
 // GameManager at the origin (8 by 8 tiles, the player's spawn on the first room's bottom left
 // tile), each room with an explosive barrel at its left door and two walls, and the nests on
 // random tiles. Below the rooms a hall holds a row of pickups (y -2, three apart, beyond each
-// other's coin pull) and a row of hazards (y -6, two apart), both from x 2 rightward, and a ghost
-// at its end. All five areas are the same floor: the code tells them apart by ScoreKeeper.level.
+// other's coin pull) and a row of hazards (y -6, two apart), both from x 2 rightward, a ghost and
+// a turret at its end. All five areas are the same floor: the code tells them apart by ScoreKeeper.level.
 public static partial class Scenes
 {
 	// The creatures, the first five spawned by nests of the same name:

@@ -93,21 +93,15 @@ public class StartedPartsTests
 	[Fact]
 	public void ProjectileShooterShotsMoveTowardThePlayer()
 	{
-		Engine.Reset();
-		new GameObject("Player") { tag = "Player" }.transform.position = new Vector3(10, 0, 0);
-		GameObject shot = Engine.Prefab("Shot");
-		shot.AddComponent<Rigidbody2D>();
-		projectile shotScript = shot.AddComponent<projectile>();
-		shotScript.speed = 6000;
-		shotScript.destroyTimeLimit = 5;
-		GameObject shooter = new GameObject("Shooter");
-		shooter.SetActive(false);
-		ProjectileShooter shooting = shooter.AddComponent<ProjectileShooter>();
-		shooting.projectile = shot;
-		shooting.shootTimer = 10;
-		shooter.SetActive(true);
-
-		Engine.Run(1.5f);
-		Assert.True(GameObject.Find("Shot(Clone)").transform.position.x > 0.5f);
+		// The floor's turret at (40, -6), firing every 5 s from its first second.
+		PlayerMovement player = World.StartRoom();
+		World.Load("Dungeon 1");
+		World.Walk(28, -6);
+		int guard = player.health + player.currentDefense;
+		Engine.Run(1.1f);
+		GameObject shot = GameObject.Find("ShooterShot(Clone)");
+		Assert.InRange(shot.transform.position.x, 38, 39.9f);
+		Assert.Contains("player hit!", World.Log(() => Engine.Run(2.5f)));
+		Assert.Equal(guard - 5, player.health + player.currentDefense);
 	}
 }

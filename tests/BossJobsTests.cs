@@ -65,6 +65,9 @@ public class BossJobsTests
 		boss.gameObject.SendMessage("DropItem");
 		Assert.Null(Find("Boss_UI"));
 		World.Walk(2, 1);
+		string name = Find("ItemName").GetComponent<UnityEngine.UI.Text>().text;
+		Assert.Contains(" Slam Power of ", name);
+		Assert.DoesNotContain("  ", name);
 		Engine.Press("Action");
 		Engine.Frame();
 		Assert.True(player.boss001Ability.activeSelf);

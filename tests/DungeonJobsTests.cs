@@ -95,6 +95,9 @@ public class DungeonJobsTests
 		GameObject exit = GameObject.FindGameObjectWithTag("Exit");
 		Assert.Equal(player.transform.position + new Vector3(3, 0, 0), exit.transform.position);
 		Assert.True(exit.GetComponent<PortalController>().levelEndPortal.activeSelf);
+		GameObject straggler = UnityEngine.Object.Instantiate(Board.nests[0].GetComponent<enemyNest>().spawnedEnemy, exit.transform.position, Quaternion.identity);
+		Engine.Run(0.1f);
+		Assert.True(straggler == null);
 
 		World.Walk(3, -5);
 		Engine.Run(1.4f);
@@ -581,6 +584,36 @@ public class DungeonJobsTests
 		World.Load("Store");
 		Engine.Frame();
 		Assert.Equal(50 + 10 * 10, GameObject.Find("DefenceUpgrade").GetComponent<itemGenerator>().price);
+	}
+
+	[Fact]
+	public void EveryRelicEquipmentAndPassiveOfTheStoreShowsItsNameAndTakesEffectWhenBought()
+	{
+		PlayerMovement player = World.StartRoom();
+		World.Load("Store");
+		var effects = new System.Collections.Generic.Dictionary<string, Func<bool>> {
+			["BloodRelic"] = () => player.hasBloodRelic, ["FlamestepRelic"] = () => player.hasFlamestepRelic,
+			["HerosSock"] = () => player.hasHerosSock, ["SoulLauncher"] = () => GameObject.Find("LaunchPoint_R") != null,
+			["DevilsOrb"] = () => player.devilsOrb.activeSelf, ["BlueBotsEye"] = () => player.blueBotsEye.activeSelf,
+			["LegendsShield"] = () => player.legendsShield.activeSelf, ["MagicMagnet"] = () => coinPickup.vacuumRange == 5,
+			["GoofyClover"] = () => player.totalCriticalHitChance == player.criticalHitChance - player.cloverBonus };
+		GameObject[] stock = GameObject.Find("StoreItems").GetComponent<storeItemGeneration>().itemsToSpawn;
+		Assert.Equal(effects.Count, Array.FindAll(stock, item => item.GetComponent<itemGenerator>().accessory).Length);
+		foreach (var effect in effects)
+		{
+			World.Walk(20, 20);
+			itemGenerator item = UnityEngine.Object.Instantiate(Array.Find(stock, i => i.name == effect.Key), new Vector3(20, 20, 0), Quaternion.identity).GetComponent<itemGenerator>();
+			item.shopItem = true;
+			player.currentCoins = 1000;
+			Engine.Run(0.1f);
+			Assert.Equal(item.itemType, Text("ItemName"));
+			Assert.Equal(item.accessoryEffects, Text("AccessoryText"));
+			Assert.False(effect.Value());
+			Engine.Press("Action");
+			Engine.Run(0.05f);
+			Assert.True(effect.Value(), effect.Key);
+			Assert.Equal(1000 - item.price, player.currentCoins);
+		}
 	}
 
 	[Fact]

@@ -138,8 +138,7 @@ public class JobsTests : IDisposable
 		Assert.True(!stairs.activeSelf && portal.GetComponent<BoxCollider2D>().enabled);
 		Enter(-3, 4);
 		Assert.Equal("Dungeon 3", Application.loadedLevelName);
-		// The shortcut also starts the plain next-floor load (see portalCollider), so a floor on.
-		Assert.InRange(ScoreKeeper.level, 19, 27);
+		Assert.Equal(19, ScoreKeeper.level);
 
 		StartRoom("BossesKilled", 2);
 		TakeWeapon();
@@ -265,6 +264,9 @@ public class JobsTests : IDisposable
 		UnityEngine.Object.Instantiate(Scenes.Projectile("EnemyShot", false), player.legendsShield.transform.position, Quaternion.identity);
 		Engine.Run(0.05f);
 		Assert.Equal(0, Count("EnemyShot(Clone)"));
+		Assert.Equal(new Vector3(1.5f, 1.5f, 1.5f), player.legendsShield.transform.localScale);
+		Engine.Run(0.1f);
+		Assert.Equal(Vector3.one, player.legendsShield.transform.localScale);
 		Assert.Equal(player.totalDefense, player.currentDefense);
 	}
 
@@ -369,17 +371,10 @@ public class JobsTests : IDisposable
 		player.boss002Ability.SetActive(false);
 		World.Walk(0, 0);
 
-		GameObject laser = Scenes.Asset("Laser", typeof(playerAttackVolume), typeof(Rigidbody2D));
-		laser.GetComponent<playerAttackVolume>().isLaser = laser.GetComponent<playerAttackVolume>().right = true;
-		Scenes.Trigger<BoxCollider2D>(laser, 0.3f);
-		playerAttackVolume right = player.attackRight.GetComponent<playerAttackVolume>();
-		right.canFireLaser = true;
-		right.laserProjectile = laser;
 		Scenes.At(Scenes.Make("Wall", typeof(BoxCollider2D)), 9, 0).tag = "Wall";
 		foe = Foe("Screamer", 5, 0, 200);
 		foe.canMove = false;
-		World.Attack(1, 0, 0.1f);
-		Engine.Run(0.1f);
+		Assert.Contains("shoot laser right!", World.Log(() => { World.Attack(1, 0, 0.1f); Engine.Run(0.1f); }));
 		Assert.Equal(1, Count("Laser(Clone)"));
 		Engine.Run(3);
 		Assert.Contains(200 - foe.health, new[] { player.totalAttack, player.totalAttack * 3 / 2 });
@@ -400,6 +395,7 @@ public class JobsTests : IDisposable
 		player.PlayerHit(100000);
 		Engine.Run(0.05f);
 		Assert.True(player.isDead && Get<Button>("DeadRestartButton").interactable);
+		Assert.Contains("DeadRestartButton: YOU DIED - RESTART", World.Log(() => Program.Command("screen")));
 
 		Send("DeathScreenControls", "RestartGame");
 		Engine.Frame();
@@ -576,14 +572,22 @@ public class JobsTests : IDisposable
 		for (int i = 0; i < 4; i++) Send("DebugButtons", "BossKilled");
 		Send("DebugButtons", "AddMoveUpgrade");
 		Send("DebugButtons", "AddMoveUpgrade");
-		Send("DebugButtons", "DungeonLevelUp");
-		Assert.Equal(2, ScoreKeeper.level);
 		Send("StartButton", "BeginGame");
 		Engine.Run(0.05f);
 		PlayerMovement player = Get<PlayerMovement>("Player");
 		Assert.True(Shown("Weapon5") && Shown("FloorPortal37"));
 		Assert.Equal(player.baseSpeed + 0.1f, player.speed, 3);
 		Assert.Equal(2, PlayerPrefs.GetInt("BonusMoveCount"));
+
+		// The pause menu's buttons: on a floor, the next floor is a deeper one.
+		TakeWeapon();
+		Enter(0, 6);
+		Send("DebugButtons", "DungeonLevelUp");
+		foreach (GameObject nest in GameObject.FindGameObjectsWithTag("EnemyNest")) nest.SendMessage("EnemyHit", 100000);
+		Engine.Run(0.3f);
+		Vector3 exit = GameObject.FindGameObjectWithTag("Exit").transform.position;
+		Enter(exit.x, exit.y);
+		Assert.Equal("Dungeon Floor 3", TextOf("DungeonFloor"));
 
 		World.Reset();
 		World.Load("Title");
@@ -679,21 +683,23 @@ public class JobsTests : IDisposable
 	[Fact]
 	public void PathAgentFollowsThePathItAskedForAtStartAndIgnoresAFailedOne()
 	{
-		StartRoom();
-		GameObject agent = Scenes.At(Scenes.Make("Agent", typeof(Pathfinding.Seeker), typeof(AstarAI)), -10, 0);
-		Assert.Contains("Yay, we got a path back. Did it have an error? False", World.Log(() => Engine.Run(2)));
-		Assert.InRange(agent.transform.position.x, -6.1f, -5.9f);
+		// The start room's agent, in the far corner at (-16, -8), asks its way to the player at (0, 0).
+		Assert.Contains("Yay, we got a path back. Did it have an error? False", World.Log(() => StartRoom()));
+		GameObject agent = GameObject.Find("PathAgent");
+		World.Walk(5, 5);
+		Engine.Run(2);
+		Assert.InRange(Vector3.Distance(agent.transform.position, new Vector3(-16, -8, 0)), 4, 4.5f);
+		Assert.Equal(0.5f, agent.transform.position.y / agent.transform.position.x, 3);
 
-		World.Walk(0, 5);
-		Assert.Contains("End Of Path Reached", World.Log(() => Engine.Run(3)));
-		Assert.InRange(agent.transform.position.x, -3f, -2.9f);
-		Assert.Equal(0, agent.transform.position.y);
+		Assert.Contains("End Of Path Reached", World.Log(() => Engine.Run(6)));
+		Vector3 end = agent.transform.position;
+		Assert.Equal(3, end.magnitude, 1);
 
 		Pathfinding.Path failed = new Pathfinding.Path { error = true };
 		failed.vectorPath.Add(new Vector3(-3, -10, 0));
 		agent.SendMessage("OnPathComplete", failed);
 		Engine.Run(1);
-		Assert.Equal(0, agent.transform.position.y);
+		Assert.Equal(end, agent.transform.position);
 	}
 
 	// ---- 22. small parts ----
@@ -701,32 +707,38 @@ public class JobsTests : IDisposable
 	[Fact]
 	public void PointerSpinnerAndScrollerTurnAndMoveWithTime()
 	{
-		StartRoom();
-		Scenes.At(Scenes.Make("Exit"), 0, 5).tag = "Exit";
-		GameObject pointer = Scenes.At(Scenes.Make("ExitPointer", typeof(LookAt_2D)), 0, 1);
-		GameObject spinner = Scenes.Make("Spinner", typeof(spin));
-		spinner.GetComponent<spin>().speed = 90;
-		Material water = Scenes.Make("Water", typeof(SpriteRenderer), typeof(scroll)).GetComponent<SpriteRenderer>().material;
+		World.Reset();
+		World.Load("Title");
 		Engine.Run(1);
+		Assert.Equal(Time.time * 0.5f, Get<SpriteRenderer>("Backdrop").material.mainTextureOffset.x, 3);
+
+		// The store's pointer below its exit, boss 2's shooter turning at 90 degrees a second.
+		World.Load("StartRoom");
+		World.Load("Store");
+		Engine.Frame();
+		GameObject pointer = GameObject.Find("ExitPointer");
 		Assert.Equal(0, Vector3.Distance(pointer.transform.right, Vector3.up), 3);
-		Assert.Equal(0, Vector3.Distance(spinner.transform.right, Vector3.up), 1);
-		Assert.Equal(Time.time * 0.5f, water.mainTextureOffset.x, 3);
 		pointer.transform.position = new Vector3(5, 5, 0);
 		Engine.Frame();
 		Assert.Equal(0, Vector3.Distance(pointer.transform.right, new Vector3(-1, 0, 0)), 3);
+		World.Load("BossLevel002");
+		GameObject spinner = GameObject.Find("RadialShooter");
+		Quaternion turn = spinner.transform.rotation;
+		Engine.Run(1);
+		Assert.Equal(0, Vector3.Distance(Quaternion.Inverse(turn) * spinner.transform.right, Vector3.up), 1);
 	}
 
 	[Fact]
 	public void KeptObjectsOutliveALoadDuplicatesGoThePlayerStandsOnTheSpawnPointAndPlatformItemsHide()
 	{
+		World.Reset();
+		string log = World.Log(() => World.Load("Title"));
+		Assert.Contains("Console Pro Remote Server is disabled in release mode", log);
+		Assert.False(Shown("TouchControlsHint"));
 		PlayerMovement player = StartRoom();
 		GameObject canvas = GameObject.Find("PlayerStatusCanvas");
-		GameObject kept = Scenes.Make("Kept", typeof(DontDestroyOnLoad));
+		GameObject kept = GameObject.Find("ItemInfoCanvas");
 		GameObject copy = Scenes.Make("PlayerStatusCanvas", typeof(Canvas), typeof(playerUIKeep));
-		GameObject platform = Scenes.Make("TouchOnly", typeof(PlatformSpecificItem));
-		Assert.False(platform.activeSelf);
-		string log = World.Log(() => Scenes.Make("ConsolePro", typeof(FlyingWormConsole3.ConsoleProRemoteServer)));
-		Assert.Contains("Console Pro Remote Server is disabled in release mode", log);
 		Engine.Frame();
 		Assert.True(copy == null);
 
@@ -737,7 +749,7 @@ public class JobsTests : IDisposable
 		};
 		World.Walk(5, 5);
 		World.Load("StartRoom");
-		Assert.True(kept != null && platform == null);
+		Assert.Same(kept, GameObject.Find("ItemInfoCanvas"));
 		Assert.Same(canvas, GameObject.Find("PlayerStatusCanvas"));
 		Assert.Same(player, Get<PlayerMovement>("Player"));
 		Assert.Equal(new Vector3(2, -3, 0), player.transform.position);
@@ -747,10 +759,10 @@ public class JobsTests : IDisposable
 	public void RespawnHidesAndHoldsThePlayerUntilItEndsAndItsImpactShakesTheCamera()
 	{
 		PlayerMovement player = StartRoom();
-		GameObject rig = GameObject.Find("CF2-Rig");
-		GameObject respawn = Scenes.Make("Respawn", typeof(respawnObject));
-		respawn.GetComponent<respawnObject>().camShake = GameObject.Find("Main Camera");
+		World.Load("Dungeon 1");
 		Engine.Frame();
+		GameObject rig = GameObject.Find("CF2-Rig");
+		GameObject respawn = GameObject.Find("Respawn");
 		respawn.SendMessage("BeginRespawn");
 		Engine.SetAxis("Horizontal", 1);
 		Engine.Run(0.5f);
