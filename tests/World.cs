@@ -14,7 +14,6 @@ public static class World
 		ScoreKeeper.score = 0;
 		ScoreKeeper.comboAmount = 0;
 		ScoreKeeper.showComboPanel = false;
-		coinPickup.vacuumRange = 2.5f;
 		BoardCreator.dark = false;
 	}
 
