@@ -405,14 +405,18 @@ namespace UnityEngine
 				}
 			}
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
+			// Bodies and bounds once a step, not for every pair; only pairs whose bounds meet take the exact test.
+			Rigidbody2D[] bodies = colliders.ConvertAll(c => c.attachedRigidbody).ToArray();
+			Bounds[] boxes = colliders.ConvertAll(c => c.bounds).ToArray();
+			Vector3[] mins = Array.ConvertAll(boxes, box => box.min), maxs = Array.ConvertAll(boxes, box => box.max);
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
+					if (ReferenceEquals(bodies[i], bodies[j])) continue;	// both without a body, or on the same one
 					Collider2D a = colliders[i], b = colliders[j];
 					if (!a.isTrigger && !b.isTrigger) continue;
-					Rigidbody2D bodyA = a.attachedRigidbody, bodyB = b.attachedRigidbody;
-					if ((bodyA == null && bodyB == null) || (bodyA != null && bodyA == bodyB)) continue;
-					if (a.Overlaps(b)) now.Add((a, b));
+					if (mins[i].x >= maxs[j].x || mins[j].x >= maxs[i].x || mins[i].y >= maxs[j].y || mins[j].y >= maxs[i].y) continue;
+					if (Collider2D.Overlap(a, boxes[i], b, boxes[j])) now.Add((a, b));
 				}
 			foreach ((Collider2D a, Collider2D b) in now)
 			{

@@ -33,14 +33,19 @@ namespace UnityEngine
 		internal float Scale(int axis) { Vector3 s = transform.lossyScale; return Math.Abs(axis == 0 ? s.x : s.y); }
 		public abstract Bounds bounds { get; }
 
-		internal bool Overlaps(Collider2D other)
+		/// <summary>Whether two colliders whose world bounds meet overlap; a circle's bounds hold its centre and radius.</summary>
+		internal static bool Overlap(Collider2D a, Bounds p, Collider2D b, Bounds q)
 		{
-			if (this is CircleCollider2D a && other is CircleCollider2D b)
-				return Vector2.Distance(a.Center, b.Center) < a.WorldRadius + b.WorldRadius;
-			if (this is CircleCollider2D circle) return circle.Touches(other.bounds);
-			if (other is CircleCollider2D circle2) return circle2.Touches(bounds);
-			Bounds p = bounds, q = other.bounds;
-			return p.min.x < q.max.x && q.min.x < p.max.x && p.min.y < q.max.y && q.min.y < p.max.y;
+			if (a is CircleCollider2D && b is CircleCollider2D) return Vector2.Distance(p.center, q.center) < p.extents.x + q.extents.x;
+			if (a is CircleCollider2D) return Touches(p, q);
+			if (b is CircleCollider2D) return Touches(q, p);
+			return true;
+		}
+
+		static bool Touches(Bounds circle, Bounds box)
+		{
+			float x = Mathf.Clamp(circle.center.x, box.min.x, box.max.x), y = Mathf.Clamp(circle.center.y, box.min.y, box.max.y);
+			return Vector2.Distance(circle.center, new Vector2(x, y)) < circle.extents.x;
 		}
 	}
 
@@ -55,11 +60,5 @@ namespace UnityEngine
 		public float radius = 0.5f;
 		internal float WorldRadius { get { return radius * Math.Max(Scale(0), Scale(1)); } }
 		public override Bounds bounds { get { float d = 2 * WorldRadius; return new Bounds(Center, new Vector3(d, d, 0)); } }
-		internal bool Touches(Bounds box)
-		{
-			Vector3 c = Center;
-			float x = Mathf.Clamp(c.x, box.min.x, box.max.x), y = Mathf.Clamp(c.y, box.min.y, box.max.y);
-			return Vector2.Distance(c, new Vector2(x, y)) < WorldRadius;
-		}
 	}
 }
