@@ -84,6 +84,20 @@ public static partial class Scenes
 		return collider;
 	}
 
+	/// <summary>Closes a scene: four thick walls tagged OuterWall, their inner sides on the given lines, where lasers end.</summary>
+	static void OuterWalls(float left, float right, float bottom, float top)
+	{
+		const float thick = 20;	// more than a laser flies in one physics step
+		float width = right - left + 2 * thick, height = top - bottom;
+		foreach ((float x, float y, float w, float h) in new[] { ((left + right) / 2, top + thick / 2, width, thick), ((left + right) / 2, bottom - thick / 2, width, thick),
+			(left - thick / 2, (bottom + top) / 2, thick, height), (right + thick / 2, (bottom + top) / 2, thick, height) })
+		{
+			GameObject wall = At(Make("OuterWall", typeof(BoxCollider2D)), x, y);
+			wall.tag = "OuterWall";
+			wall.GetComponent<BoxCollider2D>().size = new Vector2(w, h);
+		}
+	}
+
 	static void Texts(GameObject parent, params string[] names)
 	{
 		foreach (string name in names) Child(parent, name, 0, 0, typeof(Text));
@@ -379,6 +393,8 @@ public static partial class Scenes
 		Machine("SharingMachine", 0, -3).everyplayLoad = true;
 		// A path agent in the far corner: it asks its path to the player at its start and walks it.
 		At(Make("PathAgent", typeof(Pathfinding.Seeker), typeof(AstarAI)), -16, -8);
+		// Beyond the agent and the far spots the player is taken to.
+		OuterWalls(-60, 60, -60, 60);
 	}
 
 	/// <summary>A start room item of the given tier (its rarity and level), kept still by startRoomItem.</summary>

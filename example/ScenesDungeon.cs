@@ -31,6 +31,8 @@ public static partial class Scenes
 		GameObject edge = At(Make("OuterWall", typeof(BoxCollider2D)), -1.5f, 0);
 		edge.tag = "OuterWall";
 		edge.GetComponent<BoxCollider2D>().size = new Vector2(1, 20);
+		// The rest of its edges, out past the hall and the most rooms this floor can have (ScoreKeeper adds the level to their count).
+		OuterWalls(-30, board.roomWidth * (board.numRooms.m_Max + ScoreKeeper.level) + 30, -30, 30);
 		// A ghost haunting the end of the hall: it wakes when the player comes within its reach,
 		// then follows, and screams when its animation says so.
 		GameObject ghost = At(Instantiate(Enemy("Screamer")), 25, -4);
@@ -314,6 +316,7 @@ public static partial class Scenes
 		GameObject exit = At(Make("StoreExit", typeof(loadDungeon)), 0, 5);
 		exit.tag = "Exit";
 		At(Make("ExitPointer", typeof(LookAt_2D)), 0, 3.5f);
+		OuterWalls(-25, 25, -25, 25);
 
 		// The permanent upgrades, for sale at their set price and what was bought before.
 		Upgrade("HealthUpgrade", -4, item => { item.bonusHealth = true; item.health = 10; item.itemType = "Health Upgrade"; item.accessoryEffects = "+10 MAX HP, kept"; });

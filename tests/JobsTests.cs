@@ -379,6 +379,13 @@ public class JobsTests : IDisposable
 		Engine.Run(3);
 		Assert.Contains(200 - foe.health, new[] { player.totalAttack, player.totalAttack * 3 / 2 });
 		Assert.Equal(0, Count("Laser(Clone)"));
+
+		// A boss arena is closed by outer walls: a laser fired there ends at one within seconds.
+		World.Load("BossLevel002");
+		World.Attack(-1, 0, 0.2f);
+		Assert.Equal(1, Count("Laser(Clone)"));
+		Engine.Run(3);
+		Assert.Equal(0, Count("Laser(Clone)"));
 	}
 
 	// ---- 14. death and restart ----
