@@ -45,7 +45,7 @@ public partial class cameraShake : MonoBehaviour
 			// every frame.
 			if (shake_intensity <= 0)
 			{
-				transform.localRotation = new Quaternion(originRotation.x * 0, originRotation.y * 0, originRotation.z * 0, originRotation.w * 0);
+				transform.localRotation = Quaternion.identity;
 				transform.localPosition = new Vector3(originPosition.x * 0, originPosition.y * 0, - 10f);
 			}
 		}
