@@ -147,7 +147,7 @@ public static partial class Scenes
 		player.baseAttack = 10;
 		player.baseDefense = 20;
 		player.baseSpeed = 3;
-		player.criticalHitChance = 90;
+		player.criticalHitChance = 10;
 		player.cloverBonus = 10;
 
 		AnimationEvents steps = go.GetComponent<AnimationEvents>();
@@ -426,7 +426,7 @@ public static partial class Scenes
 		Trigger<BoxCollider2D>(portal, 1);
 		portalCollider shortcut = portal.GetComponent<portalCollider>();
 		shortcut.startRoomShortcutPortal = true;
-		shortcut.dungeonFloorPortalValue = floor - 1;	// LevelSkip and NextLevel both start: one floor on
+		shortcut.dungeonFloorPortalValue = floor;
 		shortcut.stairBlock = Child(portal, "StairBlock", 0, 0);
 		GameObject bossPortal = Child(portal, "BossPortal00" + boss, -2, 0, typeof(portalCollider));
 		Trigger<BoxCollider2D>(bossPortal, 1);
@@ -434,7 +434,6 @@ public static partial class Scenes
 		bossShortcut.startRoomShortcutPortal = true;
 		bossShortcut.bossPortal = true;
 		bossShortcut.bossNumber = boss;
-		bossShortcut.dungeonFloorPortalValue = floor - 1;
 		bossShortcut.stairBlock = Child(bossPortal, "StairBlock", 0, 0);
 		portal.SetActive(false);
 		return portal;

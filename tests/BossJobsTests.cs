@@ -101,8 +101,8 @@ public class BossJobsTests
 	}
 
 	[Theory]
-	[InlineData(100, 20)]	// no roll of 1-99 reaches 100: a plain blow
-	[InlineData(1, 30)]		// every roll does: half again
+	[InlineData(0, 20)]		// no roll of 1-99 is at or below 0: a plain blow
+	[InlineData(99, 30)]	// every roll is: half again
 	public void BlowsOnTheWeakSpotTakeTheBossDownByTheRollAndTheBarFollowsToZero(int criticalChance, int loss)
 	{
 		PlayerMovement player = World.StartRoom();
@@ -311,6 +311,7 @@ public class BossJobsTests
 	public void BetaRunMeetsBossOneAfterFloorSixWithoutARecordAndEndsAtTheThankYouWithTheRunCleared()
 	{
 		PlayerMovement player = World.StartRoom();
+		player.hasWeapon = true;
 		Keeper.isBeta = true;
 		ScoreKeeper.level = 6;
 		World.Load("Dungeon 1");
@@ -329,6 +330,7 @@ public class BossJobsTests
 		World.Walk(0, -3);
 		Engine.Run(1.4f);
 		Assert.Equal("BetaThankYou", Application.loadedLevelName);
+		Assert.Equal(6, ScoreKeeper.level);	// the beta exit enters no dungeon
 		Engine.Run(1);
 		Assert.Null(Find("Player"));
 		Assert.Null(Find("ScoreKeeper"));

@@ -153,6 +153,14 @@ public class DungeonJobsTests
 		// One drop, thrown at the player's feet, where it may be taken at once.
 		Assert.Equal((chunks + 3, 1, false), (Count("EnemyChunks"), toothy.amountDropped, toothy.doesDrop));
 		Assert.InRange(nest.spawnTimerDelay, 0, 0.5f);
+
+		// One with nothing to drop dies as well.
+		toothy = Spawn(0, 8, -10, out _);
+		toothy.drops = new Rigidbody2D[0];
+		toothy.doesDrop = false;
+		toothy.SendMessage("EnemyHit", 1000);
+		Engine.Run(0.1f);
+		Assert.True(toothy == null);
 		Assert.Equal(0, Engine.Errors);
 	}
 
@@ -174,7 +182,7 @@ public class DungeonJobsTests
 	{
 		PlayerMovement player = Floor(1);
 		EnemyStuff toothy = Spawn(0, 20, -10, out _);
-		player.criticalHitChance = 100;		// no roll of 1 to 99 reaches it
+		player.criticalHitChance = 0;		// no roll of 1 to 99 is at or below it
 		Engine.Frame();
 		toothy.SendMessage("EnemyHit", 10);
 		Assert.Equal(20, toothy.health);
@@ -182,7 +190,7 @@ public class DungeonJobsTests
 		Assert.Equal((1, 1), (Named("Slash(Clone)"), Named("BloodSpray(Clone)")));
 		Assert.InRange(Named("BloodSplat(Clone)"), 0, 1);
 
-		player.criticalHitChance = 1;		// every roll reaches it
+		player.criticalHitChance = 99;		// every roll is
 		Engine.Frame();
 		toothy.SendMessage("EnemyHit", 7);
 		Assert.Equal(10, toothy.health);
@@ -223,8 +231,11 @@ public class DungeonJobsTests
 		PlayerMovement player = Floor(1);
 		World.Walk(0, -10);
 		EnemyStuff slime = Spawn(2, 3, -10, out _);
+		int guard = Guard(player);
 		Engine.Run(2.1f);
-		Assert.Equal((true, true, false), (player.frozen, slime.anim.GetBool("attack"), slime.canMove));
+		// It stands still for the attack clip's length (0 here), and its bite keeps the level bonus.
+		Assert.Equal((true, true, true), (player.frozen, slime.anim.GetBool("attack"), slime.canMove));
+		Assert.Equal(guard - (slime.enemyStrength + 6), Guard(player));
 		float first = slime.lastShotTime;
 		Engine.Run(1.5f);
 		Assert.Equal((true, first), (slime.canMove, slime.lastShotTime));
@@ -524,8 +535,8 @@ public class DungeonJobsTests
 
 		Assert.Equal((0, 0, 2 * barrels), (Count<explosive>(), Count("Wall"), walls));
 		Assert.Contains("AstarPath: graph updated around (0.00, 3.50, 0.00)", log);
-		// The next barrel's blast sets off the first one's shell again in its last tenth of a second.
-		Assert.Equal(guard - 2 * (125 + 25 * 2), Guard(player));
+		// The blown barrel's shell is set off by no blast, its own or the next barrel's.
+		Assert.Equal(guard - (125 + 25 * 2), Guard(player));
 		Assert.True(toothy == null);
 		Assert.Equal(40 + 20 * 2, Ghost.health);
 		Assert.Equal((0, 0, 1), (Named("Crate"), Named("IceSpike"), PlayerPrefs.GetInt("Breakable")));
@@ -596,7 +607,7 @@ public class DungeonJobsTests
 			["HerosSock"] = () => player.hasHerosSock, ["SoulLauncher"] = () => GameObject.Find("LaunchPoint_R") != null,
 			["DevilsOrb"] = () => player.devilsOrb.activeSelf, ["BlueBotsEye"] = () => player.blueBotsEye.activeSelf,
 			["LegendsShield"] = () => player.legendsShield.activeSelf, ["MagicMagnet"] = () => coinPickup.vacuumRange == 5,
-			["GoofyClover"] = () => player.totalCriticalHitChance == player.criticalHitChance - player.cloverBonus };
+			["GoofyClover"] = () => player.totalCriticalHitChance == player.criticalHitChance + player.cloverBonus };
 		GameObject[] stock = GameObject.Find("StoreItems").GetComponent<storeItemGeneration>().itemsToSpawn;
 		Assert.Equal(effects.Count, Array.FindAll(stock, item => item.GetComponent<itemGenerator>().accessory).Length);
 		foreach (var effect in effects)

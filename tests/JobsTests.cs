@@ -142,7 +142,7 @@ public class JobsTests : IDisposable
 
 		StartRoom("BossesKilled", 2);
 		TakeWeapon();
-		Enter(-5, 4);
+		Assert.Equal(1, Lines(World.Log(() => Enter(-5, 4)), "recording started"));	// BossSkip alone
 		Assert.Equal("BossLevel002", Application.loadedLevelName);
 		Assert.Equal(18, ScoreKeeper.level);
 	}
@@ -347,7 +347,7 @@ public class JobsTests : IDisposable
 	}
 
 	[Fact]
-	public void BossPowersHitFoesTheFirstTwiceAtDoubleAndPopsChunksTheSecondFreezesAndTheLaserFlies()
+	public void BossPowersHitFoesOnceTheFirstAtDoubleAndPopsChunksTheSecondAtHalfAndFreezesAndTheLaserFliesAtHalf()
 	{
 		PlayerMovement player = StartRoom();
 		player.boss001Ability.SetActive(true);
@@ -355,7 +355,7 @@ public class JobsTests : IDisposable
 		EnemyStuff foe = Foe("Screamer", 0.5f, 0, 200);
 		UnityEngine.Object.Instantiate(Scenes.Chunk("HeadChunk").gameObject, new Vector3(-0.3f, 0, 0), Quaternion.identity);
 		Engine.Run(0.1f);
-		Assert.Contains(200 - foe.health, new[] { 40, 50, 60 });
+		Assert.Contains(200 - foe.health, new[] { 20, 30 });
 		Assert.Equal(0, Count("HeadChunk(Clone)"));
 		Assert.Equal(1, Count("ChunkPop(Clone)"));
 
@@ -366,7 +366,7 @@ public class JobsTests : IDisposable
 		World.Walk(10, -10);
 		foe = Foe("Screamer", 10.5f, -10, 200);
 		Engine.Run(0.1f);
-		Assert.Contains(200 - foe.health, new[] { 15, 17, 20, 22 });
+		Assert.Contains(200 - foe.health, new[] { 5, 7 });
 		Assert.True(foe.frozen);
 		player.boss002Ability.SetActive(false);
 		World.Walk(0, 0);
@@ -377,7 +377,7 @@ public class JobsTests : IDisposable
 		Assert.Contains("shoot laser right!", World.Log(() => { World.Attack(1, 0, 0.1f); Engine.Run(0.1f); }));
 		Assert.Equal(1, Count("Laser(Clone)"));
 		Engine.Run(3);
-		Assert.Contains(200 - foe.health, new[] { player.totalAttack, player.totalAttack * 3 / 2 });
+		Assert.Contains(200 - foe.health, new[] { player.totalAttack / 2, player.totalAttack / 2 * 3 / 2 });
 		Assert.Equal(0, Count("Laser(Clone)"));
 
 		// A boss arena is closed by outer walls: a laser fired there ends at one within seconds.

@@ -270,7 +270,7 @@ public class PlayerMovementTests
 		Item(p, i => { i.accessory = i.common = i.goofyClover = i.devilsOrb = true; });
 		Take();
 		Engine.Frame();
-		Assert.Equal(p.criticalHitChance - 15, p.totalCriticalHitChance);
+		Assert.Equal(p.criticalHitChance + 15, p.totalCriticalHitChance);
 		Assert.True(p.devilsOrb.activeSelf);
 
 		Item(p, i => { i.accessory = i.bossPower = i.boss002Ability = true; });

@@ -62,7 +62,7 @@ public class BossWeakspot : MonoBehaviour {
 		int HitRandomizer = Random.Range (1,100);
 		int CritDmg = attackStrength + (attackStrength / 2);
 		// Uses totalCriticalHitChance, while the spinner reads criticalHitChance.
-		if (HitRandomizer >= player.totalCriticalHitChance) {
+		if (HitRandomizer <= player.totalCriticalHitChance) {
 			bossStuff.health -= CritDmg;
 			FloatingTextController.CreateFloatingTextCriticalHit (CritDmg.ToString(), transform, new Color32 ((byte)255,(byte)140,(byte)0,(byte)255));
 			StartCoroutine (CriticalHit ());

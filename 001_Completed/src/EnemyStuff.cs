@@ -158,6 +158,7 @@ public class EnemyStuff : MonoBehaviour {
 				
 				frozen = false;
 				freezeTimer = 0f;
+				icecube.SetActive (false);
 			}
 
 		} else {
@@ -426,13 +427,12 @@ public class EnemyStuff : MonoBehaviour {
 	/// </summary>
 	public void EnemyHit (int attackStrength) //enemy taking damage from attack
 	{
-		// The roll is 1 to 99, and a crit happens when the roll is at least
-		// totalCriticalHitChance. A higher value therefore means fewer crits: 90 gives crits on 10
-		// of 99 rolls.
+		// The roll is 1 to 99, and a crit happens when the roll is at most
+		// totalCriticalHitChance: 10 gives crits on 10 of 99 rolls.
 		int criticalRoll = Random.Range (1, 100);
 		// A crit deals 1.5x with integer division: 10 becomes 15, 7 becomes 10.
 		int critPlayerStrength = attackStrength + (attackStrength / 2);
-		if (criticalRoll >= player.totalCriticalHitChance) {
+		if (criticalRoll <= player.totalCriticalHitChance) {
 			health -= critPlayerStrength;
 
 			FloatingTextController.CreateFloatingTextCriticalHit (critPlayerStrength.ToString(), transform, new Color32(255, 140, 000,255));
@@ -497,7 +497,7 @@ public class EnemyStuff : MonoBehaviour {
 
 		int criticalRoll = Random.Range (1, 100);
 		int critPlayerStrength = attackStrength + (attackStrength / 2);
-		if (criticalRoll >= player.criticalHitChance) {
+		if (criticalRoll <= player.criticalHitChance) {
 			health -= critPlayerStrength;
 
 			FloatingTextController.CreateFloatingTextCriticalHit (critPlayerStrength.ToString(), transform, new Color32(255, 140, 000,255));
@@ -607,7 +607,7 @@ public class EnemyStuff : MonoBehaviour {
 	{
 		canMove = false;
 		//get length of animation
-		yield return new WaitForSeconds(anim.GetCurrentAnimatorClipInfo (4).Length);
+		yield return new WaitForSeconds(anim.GetCurrentAnimatorClipInfo (0)[0].clip.length);
 		canMove = true;
 
 	}
@@ -625,7 +625,7 @@ public class EnemyStuff : MonoBehaviour {
 	{
 		canMove = false;
 		//get length of animation
-		yield return new WaitForSeconds(anim.GetCurrentAnimatorClipInfo (0).Length);
+		yield return new WaitForSeconds(anim.GetCurrentAnimatorClipInfo (0)[0].clip.length);
 		canMove = true;
 
 	}
@@ -666,9 +666,7 @@ public class EnemyStuff : MonoBehaviour {
 
 	void DropItems ()  //spawn random dropped item
 	{
-		// Indexes drops before any check, so the array needs at least one entry even when doesDrop
-		// is false.
-		Rigidbody2D dropItem = drops[Random.Range (0, drops.Length)];
+		Rigidbody2D dropItem = drops.Length > 0 ? drops[Random.Range (0, drops.Length)] : null;
 
 		if (isDead) {
 			if(doesDrop){

@@ -142,10 +142,10 @@ public class PlayerMovement : MonoBehaviour {
 		totalDefense = baseDefense + weaponDefense + helmDefense + armorDefense + accDefense + passDefense + PlayerPrefs.GetInt("BonusDefense");
 		speed = baseSpeed + weaponSpeed + helmSpeed + armorSpeed + accSpeed + passSpeed + PlayerPrefs.GetFloat("BonusMove");
 
-		// The roll crits at or above this value, so the clover lowers it.
+		// The roll crits at or below this value, so the clover raises it.
 		totalCriticalHitChance = criticalHitChance;
 		if (hasGoofyClover) {
-			totalCriticalHitChance = criticalHitChance - cloverBonus;
+			totalCriticalHitChance = criticalHitChance + cloverBonus;
 		}
 	}
 

@@ -81,12 +81,14 @@ public class ScoreKeeper : MonoBehaviour {
 		scoreDisplayOL = GameObject.Find ("ScoreAmountOL").GetComponent<Text>();
 	
 
-		// Awake resets the run, so a second ScoreKeeper created by a scene load would zero the
-		// score before it is destroyed below.
-		score = 0;
-		level = 1;
-		comboAmount = 0;
-		showComboPanel = false;
+		// Awake resets the run, but a second ScoreKeeper created by a scene load leaves the kept
+		// one's run alone before it is destroyed below.
+		if (instance == null) {
+			score = 0;
+			level = 1;
+			comboAmount = 0;
+			showComboPanel = false;
+		}
 		levelText = GameObject.Find("DungeonFloor").GetComponent<Text>();
 		levelTextOL = GameObject.Find("DungeonFloorOL").GetComponent<Text>();
 	

@@ -104,12 +104,12 @@ public class bossSpinner : MonoBehaviour {
 	public void EnemyHit (int attackStrength) {
 
 		// Random.Range with ints excludes the upper bound, so the roll is 1 to 99. A roll at or
-		// above criticalHitChance counts as critical.
+		// below criticalHitChance counts as critical.
 		int HitRandomizer = Random.Range (1,100);
 		// Critical damage is one and a half times the hit with integer division: 7 gives 7 + 3 =
 		// 10.
 		int CritDmg = attackStrength + (attackStrength / 2);
-		if (HitRandomizer >= player.criticalHitChance) {
+		if (HitRandomizer <= player.criticalHitChance) {
 			health -= CritDmg;
 			FloatingTextController.CreateFloatingTextCriticalHit (CritDmg.ToString(), transform, new Color32 ((byte)255,(byte)140,(byte)0,(byte)255));
 			StartCoroutine (CriticalHit ());

@@ -8,6 +8,7 @@ public class enemyAttackVolume : MonoBehaviour {
     public bool AOEDOT;
     public bool zwarmbeeAOEBlast;
     public bool freezeAttack;
+    int levelBonus;
 
     void OnTriggerEnter2D(Collider2D other)
     {
@@ -113,6 +114,11 @@ public class enemyAttackVolume : MonoBehaviour {
         {
             attackStrength = 175;
         }
+
+        if (transform.parent != null)
+        {
+            levelBonus = attackStrength - GetComponentInParent<EnemyStuff>().enemyStrength;
+        }
     }
 
     void Update()
@@ -121,9 +127,9 @@ public class enemyAttackVolume : MonoBehaviour {
 
         if (transform.parent != null)
         {
-            // For parented volumes this overwrites the level bonus from Start every frame with the
-            // parent's plain strength.
-            attackStrength = GetComponentInParent<EnemyStuff>().enemyStrength;
+            // Parented volumes follow the parent's strength every frame, keeping the level bonus
+            // from Start.
+            attackStrength = GetComponentInParent<EnemyStuff>().enemyStrength + levelBonus;
         }
     }
 

@@ -531,9 +531,11 @@ public class enemyNest : MonoBehaviour {
 
     void OnDestroy()
     {
-        // Drops happen whenever this object is destroyed, including on scene unload, not only when
-        // the nest dies.
-        ItemSpawn();
-        EnemyChunks();
+        // Drops happen only when the nest died, not when a scene unload destroys it.
+        if (isDead)
+        {
+            ItemSpawn();
+            EnemyChunks();
+        }
     }
 }

@@ -32,8 +32,8 @@ public class explosive : MonoBehaviour {
 			Instantiate(hitDust, transform.position, Quaternion.identity);
 			fuseEffect.SetActive(true);
 			camShake.SendMessage("EnvShake", SendMessageOptions.DontRequireReceiver);
-			// Every player hit starts another fuse coroutine, even if one is already running.
-			StartCoroutine(StartExplosion());
+			// Only the first player hit lights the fuse.
+			if (!beginExplosion) StartCoroutine(StartExplosion());
 		}
 		if (other.CompareTag("ExplosionVolume")){
 			Explode();
@@ -44,6 +44,7 @@ public class explosive : MonoBehaviour {
 	IEnumerator StartExplosion () {
 		// The animation trigger is set before the wait, so the fuse animation plays for the full
 		// timer.
+		beginExplosion = true;
 		anim.SetTrigger("beginExplosion");
 		yield return new WaitForSeconds(timer);
 		AudioSource.PlayClipAtPoint (Resources.Load("ExplosiveExplosion") as AudioClip, transform.position, 0.35f);
@@ -68,8 +69,10 @@ public class explosive : MonoBehaviour {
 		// The sprite is hidden so the barrel vanishes while the object lives 0.1 s longer.
 		gameObject.GetComponent<SpriteRenderer>().enabled = false;
 		camShake.SendMessage("DeathShake", SendMessageOptions.DontRequireReceiver);
-		// If the spawned volume is tagged ExplosionVolume, nearby barrels and ice spikes react
-		// through their OnTriggerEnter2D.
+		// The blown barrel stops touching, so no explosion sets it off again. If the spawned volume
+		// is tagged ExplosionVolume, nearby barrels and ice spikes react through their
+		// OnTriggerEnter2D.
+		GetComponent<Collider2D>().enabled = false;
 		Instantiate(this.explosionVolume, transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(0.1f);
 		Destroy (gameObject);	

@@ -608,9 +608,8 @@ public class itemGenerator : MonoBehaviour
                 attackValueChange.GetComponent<Text>().color = Color.green;
                 attackValueChange.GetComponent<Text>().text = "+" + attackDifference.ToString();
             }
-            // Speeds are floats, so the cut-off is -0.01 instead of -1. The smallest loss after
-            // two-decimal rounding is 0.01.
-            if (moveSpeedDifference <= (-0.01))
+            // Speeds are floats, so any difference below zero is a loss.
+            if (moveSpeedDifference < 0)
             {
                 moveValueChange.GetComponent<Text>().color = Color.red;
             }

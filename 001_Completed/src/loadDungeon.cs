@@ -36,14 +36,14 @@ public class loadDungeon : MonoBehaviour {
         }
     }
     void OnTriggerEnter2D(Collider2D other) {
-        // With storeExit false this always starts EnterDungeon, which does nothing unless the
-        // player has a weapon.
-        if (other.tag == "Player" && storeExit == false){
+        // With storeExit and betaExit false this always starts EnterDungeon, which does nothing
+        // unless the player has a weapon.
+        if (other.tag == "Player" && storeExit == false && betaExit == false){
             
             StartCoroutine(EnterDungeon());
 			Everyplay.StartRecording ();
         }
-        if (other.tag == "Player" && storeExit == true){
+        if (other.tag == "Player" && storeExit == true && betaExit == false){
             StartCoroutine(ContinueDungeon());
         }
         if (other.tag == "Player" && betaExit == true)

@@ -26,6 +26,8 @@ public class optionToggles : MonoBehaviour {
         playerStats = GameObject.Find("PlayerStatusCanvas");
         itemInfoCanvas = GameObject.Find("ItemInfoCanvas").GetComponent<Canvas>();
         player = GameObject.Find("Player");
+        soundOn = PlayerPrefs.GetInt("Sound") == 0;
+        shakeOn = PlayerPrefs.GetInt("Shake") == 0;
     }
 
     void OnLevelWasLoaded()
@@ -68,8 +70,7 @@ public class optionToggles : MonoBehaviour {
 
     public void AudioToggle()
     {
-        // soundOn starts false and is not read from prefs, so the first click stores "on" whatever
-        // the pref held.
+        // soundOn starts from the stored pref, so each click flips what the pref holds.
         soundOn = !soundOn;
         if (soundOn == true)
         {

@@ -50,11 +50,11 @@ public class playerAttackVolume : MonoBehaviour {
             attackStrength = playerStats.totalAttack;
         }
 
-        // This if/else runs last, so it decides the value kept after Awake.
+        // This if/else runs last, so it decides the value kept after Awake, but leaves boss 1's.
         if (isBoss002Ability == true) {
             attackStrength = playerStats.totalAttack / 2  ;
         }
-        else {
+        else if (isBoss001Ability == false) {
             attackStrength = playerStats.totalAttack;
         }
 
@@ -64,9 +64,8 @@ public class playerAttackVolume : MonoBehaviour {
     //DAMAGE ENEMIES WHEN INSIDE ATK VOLUME AND 
     //DAMAGE THROUGH WALLS VOLUMES
 	void OnTriggerEnter2D (Collider2D other) {
-        if (other.CompareTag("Enemy") == true ||  other.CompareTag("EnemyNest") == true || other.CompareTag("Boss") == true) {
-            // All volumes hit foes here. Boss abilities hit them again below, so a foe can take
-            // two messages from one contact.
+        if ((other.CompareTag("Enemy") == true ||  other.CompareTag("EnemyNest") == true || other.CompareTag("Boss") == true) && isBoss001Ability == false && isBoss002Ability == false) {
+            // All other volumes hit foes here. Boss abilities hit them once below.
             other.SendMessage("EnemyHit", attackStrength, SendMessageOptions.DontRequireReceiver);
             if (up || down || left || right) other.SendMessage(up ? "KnockbackUp" : down ? "KnockbackDown" : left ? "KnockbackLeft" : "KnockbackRight", SendMessageOptions.DontRequireReceiver);
         }
@@ -117,12 +116,12 @@ public class playerAttackVolume : MonoBehaviour {
         {
             attackStrength = playerStats.totalAttack;
         }
-        // This if/else runs after the laser one and overwrites attackStrength each frame.
+        // This if/else runs after the laser one and leaves a laser's half attack.
         if (isBoss001Ability == true)
         {
             attackStrength = playerStats.totalAttack * 2;
         }
-        else {
+        else if (isLaser == false) {
             attackStrength = playerStats.totalAttack;
         }
         if (ControlFreak2.CF2Input.GetButtonDown("Attack") && canFireLaser == true)

@@ -101,9 +101,7 @@ public class portalCollider : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        // Several of these checks can pass on one touch. A shortcut portal set to neither store
-        // nor boss room also passes this block's sibling below and starts NextLevel as well as
-        // LevelSkip.
+        // A shortcut portal takes LevelSkip or BossSkip below, not NextLevel.
         if (other.CompareTag("Player") && portalToStore == true  && portalToBossRoom == false)
         {
             CFRig = GameObject.Find("CF2-Rig");
@@ -113,7 +111,7 @@ public class portalCollider : MonoBehaviour
             StartCoroutine(LoadStore());
         }
 
-        if (other.CompareTag("Player") && portalToStore == false  && portalToBossRoom == false)
+        if (other.CompareTag("Player") && portalToStore == false  && portalToBossRoom == false && startRoomShortcutPortal == false)
         {
             CFRig = GameObject.Find("CF2-Rig");
             CFRig.SetActive(false);
@@ -131,9 +129,7 @@ public class portalCollider : MonoBehaviour
             StartCoroutine(LoadBossRoom());
         }
 
-        // A boss shortcut also meets this condition, so LevelSkip and BossSkip both start;
-        // whichever coroutine loads its scene last decides where the player ends up.
-        if (other.CompareTag("Player") && startRoomShortcutPortal == true && player.hasWeapon == true)
+        if (other.CompareTag("Player") && startRoomShortcutPortal == true && player.hasWeapon == true && bossPortal == false)
         {
             player.levelExit = true;
             Everyplay.StartRecording();

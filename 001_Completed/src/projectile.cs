@@ -3,8 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// One component covers enemy, player, bouncing and exploding shots, chosen by its flags. A single
-/// hit can match more than one branch; for example a wretchBall that is not bouncy both damages the
-/// player and is destroyed by the first block.
+/// hit can match more than one branch, but a wretchBall hits the player only through its own block.
 /// </summary>
 public class projectile : MonoBehaviour
 {
@@ -64,9 +63,8 @@ public class projectile : MonoBehaviour
     {
       _direction = direction.normalized;
 
-      // The force is scaled by Time.deltaTime, so the push depends on the frame time at the moment
-      // it is applied.
-      r2D.AddForce(_direction * speed * Time.deltaTime);
+      // The force is scaled by the fixed physics step, so the push does not depend on the frame time.
+      r2D.AddForce(_direction * speed * Time.fixedDeltaTime);
       print("Force added");
 
       yield return new WaitForSeconds(.1f);
@@ -106,7 +104,7 @@ public class projectile : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D otherCollider)
     {
-        if (otherCollider.CompareTag("Player") && healProjectile == false && bouncy == false)
+        if (otherCollider.CompareTag("Player") && healProjectile == false && bouncy == false && wretchBall == false)
         {
             print("player hit!");
 
@@ -115,7 +113,7 @@ public class projectile : MonoBehaviour
 
         }
 
-        if (otherCollider.CompareTag("Player") && bouncy == true)
+        if (otherCollider.CompareTag("Player") && bouncy == true && wretchBall == false)
         {
             print("player hit!");
 

@@ -44,11 +44,10 @@ public class shieldEffects : MonoBehaviour {
 
 		transform.localScale += new Vector3(0.5f, 0.5f, 0.5f);
 		AudioSource.PlayClipAtPoint(shieldHit, transform.position, 0.35f);
-		// The flag is cleared before the wait, so Update restores the base scale on the next
-		// frame.
-		shieldBumped = false;
+		// The flag is cleared after the wait, so Update leaves the pulse alone until it is undone.
 		yield return new WaitForSeconds(0.1f);
 		transform.localScale -= new Vector3(0.5f, 0.5f, 0.5f);
+		shieldBumped = false;
 
 
 	}
