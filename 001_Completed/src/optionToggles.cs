@@ -88,7 +88,7 @@ public class optionToggles : MonoBehaviour {
         if (shakeOn == true)
         {
             // The same message is sent in both branches, so the receiver flips its own shake
-            // state. It can drift from the stored pref if the two ever disagree.
+            // state and stores it; the pref stored next, here, is the one that stands.
             camShake.SendMessage("ShakeToggle", SendMessageOptions.DontRequireReceiver);
             PlayerPrefs.SetInt("Shake", 0);
         }

@@ -54,6 +54,7 @@ public partial class cameraShake : MonoBehaviour
 	public virtual void ShakeToggle()
 	{
 		canShake = !canShake;
+		PlayerPrefs.SetInt("Shake", canShake ? 0 : 1);
 	}
 	
 	/// <summary>
