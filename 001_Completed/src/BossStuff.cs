@@ -298,8 +298,8 @@ public class BossStuff : MonoBehaviour {
 			box002.enabled = false;
 			GetComponent<SpriteRenderer> ().sortingLayerName = "Floor";
 			GetComponent<SpriteRenderer> ().sortingOrder = 4;
-			GameObject[] s = GameObject.FindGameObjectsWithTag ("EnemyAttackVolume");
-			foreach (GameObject go in s) {
+			GameObject[] attackVolumes = GameObject.FindGameObjectsWithTag ("EnemyAttackVolume");
+			foreach (GameObject go in attackVolumes) {
 				Destroy (go);
 			}
 		}
@@ -311,18 +311,18 @@ public class BossStuff : MonoBehaviour {
 			box002.enabled = false;
 			GetComponent<SpriteRenderer> ().sortingLayerName = "Floor";
 			GetComponent<SpriteRenderer> ().sortingOrder = 4;
-			GameObject[] s = GameObject.FindGameObjectsWithTag ("EnemyAttackVolume");
-			foreach (GameObject go in s) {
+			GameObject[] attackVolumes = GameObject.FindGameObjectsWithTag ("EnemyAttackVolume");
+			foreach (GameObject go in attackVolumes) {
 				Destroy (go);
 			}
 		}
 		if (bossLevel == 3) {
-			GameObject s = GameObject.Find ("HeartJunk");
-			s.GetComponent<SpriteRenderer> ().sortingLayerName = "Floor";
-			s.GetComponent<SpriteRenderer> ().sortingOrder = 3;
-			GameObject[] k = GameObject.FindGameObjectsWithTag ("EnemyAttackVolume");
+			GameObject heartJunk = GameObject.Find ("HeartJunk");
+			heartJunk.GetComponent<SpriteRenderer> ().sortingLayerName = "Floor";
+			heartJunk.GetComponent<SpriteRenderer> ().sortingOrder = 3;
+			GameObject[] attackVolumes = GameObject.FindGameObjectsWithTag ("EnemyAttackVolume");
 
-			foreach (GameObject go in k) {
+			foreach (GameObject go in attackVolumes) {
 				Destroy (go);
 			}
 		}
@@ -330,13 +330,13 @@ public class BossStuff : MonoBehaviour {
 		if (bossLevel == 4) {
 			boss002Timer = 0;
 			boss002TimeLimit = 200000;
-			GameObject[] s = GameObject.FindGameObjectsWithTag ("EnemyAttackVolume");
-				foreach (GameObject go in s) {
+			GameObject[] attackVolumes = GameObject.FindGameObjectsWithTag ("EnemyAttackVolume");
+				foreach (GameObject go in attackVolumes) {
 					Destroy (go);
 				}
 
-			GameObject[] k = GameObject.FindGameObjectsWithTag ("Boss004Turret");
-				foreach (GameObject go in k) {
+			GameObject[] turrets = GameObject.FindGameObjectsWithTag ("Boss004Turret");
+				foreach (GameObject go in turrets) {
 					go.SetActive (false);
 				}
 			canSpawn = false;

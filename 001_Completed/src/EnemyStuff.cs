@@ -285,9 +285,9 @@ public class EnemyStuff : MonoBehaviour {
 
 				// Random.Range(1, 100) on ints returns 1 to 99. That gives 50 of 99 rolls to blade
 				// form and 49 to blaster form.
-				int num = Random.Range (1, 100);
+				int formRoll = Random.Range (1, 100);
 
-				if (num <= 50) {
+				if (formRoll <= 50) {
 
 					// Only blade form retargets the player. Blaster form keeps its last target and
 					// is pinned in place by the block below.

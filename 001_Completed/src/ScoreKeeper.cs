@@ -53,7 +53,7 @@ public class ScoreKeeper : MonoBehaviour {
 
 
 
-	//SCORE COMBO ANNOUNCENMENT
+	//SCORE COMBO ANNOUNCEMENT
 	public Animator comboAnnAnim;
 	public GameObject comboAnnouncementFill;
 	public GameObject comboAnnouncementOutline;
@@ -319,10 +319,10 @@ public class ScoreKeeper : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("HighestCombo",comboAmount);
 		}
-		ComboAnnouncenment();
+		ComboAnnouncement();
 	}//Report high combo...
 	
-	void ComboAnnouncenment(){
+	void ComboAnnouncement(){
 		//Garbage...
 		comboAnnAnim.SetTrigger("Shake");
 		// A combo of 5 or less clears the text and plays no voice line. Each band below is

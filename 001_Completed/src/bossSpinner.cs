@@ -51,16 +51,16 @@ public class bossSpinner : MonoBehaviour {
 		// Colliders and sprite are set from deadSpinner every frame, so a dead spinner stays
 		// hidden and untouchable until Respawn clears the flag.
 		if (deadSpinner == true) {
-			var agents = GetComponents<CircleCollider2D>();
-			foreach(CircleCollider2D agent in agents) {
-				agent.enabled = false;
+			var colliders = GetComponents<CircleCollider2D>();
+			foreach(CircleCollider2D circleCollider in colliders) {
+				circleCollider.enabled = false;
 			}
 
 			GetComponent<SpriteRenderer>().enabled = false;
 		} else {
-			var agents = GetComponents<CircleCollider2D>();
-			foreach(CircleCollider2D agent in agents) {
-				agent.enabled = true;
+			var colliders = GetComponents<CircleCollider2D>();
+			foreach(CircleCollider2D circleCollider in colliders) {
+				circleCollider.enabled = true;
 			}
 			GetComponent<SpriteRenderer>().enabled = true;
 		}

@@ -56,16 +56,16 @@ public class explosive : MonoBehaviour {
 
 		Vector3 randDirection = new Vector3(randX, randY, randZ);
 
-		Rigidbody2D headDrop = Instantiate(chunk001, transform.position, Quaternion.Euler (0, 0, Random.Range(0f, 360f)));
+		Rigidbody2D firstChunk = Instantiate(chunk001, transform.position, Quaternion.Euler (0, 0, Random.Range(0f, 360f)));
 		// Direction and speed are random, and the direction is not normalized. Speed ranges from 0
 		// to about 1.41 × 25 ≈ 35 on a diagonal.
-		headDrop.velocity = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0) * Random.Range(10f, 25f);
+		firstChunk.velocity = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0) * Random.Range(10f, 25f);
 
-		Rigidbody2D armDrop = Instantiate(chunk002, transform.position, Quaternion.Euler (0, 0, Random.Range(0f, 360f)));
-		armDrop.velocity = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0) * Random.Range(10f, 25f);
+		Rigidbody2D secondChunk = Instantiate(chunk002, transform.position, Quaternion.Euler (0, 0, Random.Range(0f, 360f)));
+		secondChunk.velocity = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0) * Random.Range(10f, 25f);
 
-		Rigidbody2D legDrop = Instantiate(chunk003, transform.position, Quaternion.Euler (0, 0, Random.Range(0f, 360f)));
-		legDrop.velocity = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0) * Random.Range(10f, 25f);
+		Rigidbody2D thirdChunk = Instantiate(chunk003, transform.position, Quaternion.Euler (0, 0, Random.Range(0f, 360f)));
+		thirdChunk.velocity = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0) * Random.Range(10f, 25f);
 		// The sprite is hidden so the barrel vanishes while the object lives 0.1 s longer.
 		gameObject.GetComponent<SpriteRenderer>().enabled = false;
 		camShake.SendMessage("DeathShake", SendMessageOptions.DontRequireReceiver);
@@ -91,14 +91,14 @@ public class explosive : MonoBehaviour {
 
 		Vector3 randDirection = new Vector3(randX, randY, randZ);
 
-		Rigidbody2D headDrop = Instantiate(chunk001, transform.position, Quaternion.Euler (0, 0, Random.Range(0f, 360f)));
-		headDrop.velocity = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0) * Random.Range(10f, 25f);
+		Rigidbody2D firstChunk = Instantiate(chunk001, transform.position, Quaternion.Euler (0, 0, Random.Range(0f, 360f)));
+		firstChunk.velocity = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0) * Random.Range(10f, 25f);
 
-		Rigidbody2D armDrop = Instantiate(chunk002, transform.position, Quaternion.Euler (0, 0, Random.Range(0f, 360f)));
-		armDrop.velocity = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0) * Random.Range(10f, 25f);
+		Rigidbody2D secondChunk = Instantiate(chunk002, transform.position, Quaternion.Euler (0, 0, Random.Range(0f, 360f)));
+		secondChunk.velocity = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0) * Random.Range(10f, 25f);
 
-		Rigidbody2D legDrop = Instantiate(chunk003, transform.position, Quaternion.Euler (0, 0, Random.Range(0f, 360f)));
-		legDrop.velocity = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0) * Random.Range(10f, 25f);
+		Rigidbody2D thirdChunk = Instantiate(chunk003, transform.position, Quaternion.Euler (0, 0, Random.Range(0f, 360f)));
+		thirdChunk.velocity = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0) * Random.Range(10f, 25f);
 		gameObject.GetComponent<SpriteRenderer>().enabled = false;
 		camShake.SendMessage("DeathShake", SendMessageOptions.DontRequireReceiver);
 		Instantiate(this.explosionVolume, transform.position, Quaternion.identity);

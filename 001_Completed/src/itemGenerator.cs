@@ -1502,9 +1502,9 @@ public class itemGenerator : MonoBehaviour
     {
         if (bossPower == true)
         {
-           GameObject BossPowerCanvas = GameObject.Find("HowToUsePower_Canvas");
-            BossPowerCanvas.GetComponent<Canvas>().enabled = true;
-            BossPowerCanvas.GetComponent<howToCanvasScript>().beginTimer = true;
-       }
+            GameObject bossPowerCanvas = GameObject.Find("HowToUsePower_Canvas");
+            bossPowerCanvas.GetComponent<Canvas>().enabled = true;
+            bossPowerCanvas.GetComponent<howToCanvasScript>().beginTimer = true;
+        }
     }
 }

@@ -18,10 +18,10 @@ public class launcherPoint : MonoBehaviour {
             target = other.gameObject.transform;
         }
         if (other.tag == "Enemy") {
-            bool isInvinc = other.gameObject.GetComponent<EnemyStuff>().zwarmbee;
+            bool isZwarmbee = other.gameObject.GetComponent<EnemyStuff>().zwarmbee;
             // An enemy with zwarmbee set clears the target instead, so the turret stops firing at
             // it.
-            if (!isInvinc)
+            if (!isZwarmbee)
             {
                 target = other.gameObject.transform;
             }
@@ -41,8 +41,8 @@ public class launcherPoint : MonoBehaviour {
             target = other.gameObject.transform;
         }
         if (other.tag == "Enemy") {
-            bool isInvinc = other.gameObject.GetComponent<EnemyStuff>().zwarmbee;
-            if (!isInvinc) {
+            bool isZwarmbee = other.gameObject.GetComponent<EnemyStuff>().zwarmbee;
+            if (!isZwarmbee) {
                 target = other.gameObject.transform;
             }
             else {

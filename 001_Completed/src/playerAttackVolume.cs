@@ -84,8 +84,8 @@ public class playerAttackVolume : MonoBehaviour {
             // Boss 1's ability also destroys enemy chunks, leaving a pop effect where each one
             // was.
             if (other.CompareTag("EnemyChunks")) {
-                GameObject bulletPop = Resources.Load("ChunkPop") as GameObject;
-                Instantiate(bulletPop, other.transform.position, Quaternion.Euler(-90, 0, 0));
+                GameObject chunkPop = Resources.Load("ChunkPop") as GameObject;
+                Instantiate(chunkPop, other.transform.position, Quaternion.Euler(-90, 0, 0));
                 Destroy(other.gameObject);
             }
 

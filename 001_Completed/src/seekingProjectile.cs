@@ -60,8 +60,8 @@ public class seekingProjectile : MonoBehaviour {
 				dir.Normalize();
 				// The z value of the cross product gives the turn direction and strength; dir
 				// points from the target toward the projectile.
-				float various = Vector3.Cross(dir,transform.up).z;
-				r2D.angularVelocity = rotatingSpeed * various;
+				float rotateAmount = Vector3.Cross(dir,transform.up).z;
+				r2D.angularVelocity = rotatingSpeed * rotateAmount;
 				r2D.velocity = transform.up * speed;
 		
 		}else{
