@@ -3,7 +3,7 @@ using Pathfinding;
 
 /// <summary>
 /// Trigger volume spawned by an explosion. The flags pick one of three modes, and only the plain
-/// mode hurts the player and nests or adds level scaling.
+/// mode hurts the player or adds level scaling.
 /// </summary>
 public class explosionVolume : MonoBehaviour {
 

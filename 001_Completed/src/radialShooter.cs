@@ -20,7 +20,7 @@ public class radialShooter : MonoBehaviour
 	void Update ()
     {
         // A larger shootTimer means faster fire: the gap is 30 / shootTimer seconds, so a value of
-        // 15 fires every 2 seconds. Because 30 is an int, a shootTimer of 0 gives an infinite gap
+        // 15 fires every 2 seconds. A shootTimer of 0 gives an infinite gap
         // and the turret never fires.
         if (Time.time > lastShotTime + (30 / shootTimer))
         {
