@@ -64,7 +64,7 @@ public class BossWeakspot : MonoBehaviour {
 		// Uses totalCriticalHitChance, while the spinner reads criticalHitChance.
 		if (HitRandomizer <= player.totalCriticalHitChance) {
 			bossStuff.health -= CritDmg;
-			FloatingTextController.CreateFloatingTextCriticalHit (CritDmg.ToString(), transform, new Color32 ((byte)255,(byte)140,(byte)0,(byte)255));
+			FloatingTextController.CreateFloatingTextCriticalHit (CritDmg.ToString(), transform, new Color32 (255,140,0,255));
 			StartCoroutine (CriticalHit ());
 		} else {
 			bossStuff.health -= attackStrength;

@@ -437,7 +437,7 @@ public class EnemyStuff : MonoBehaviour {
 
 			FloatingTextController.CreateFloatingTextCriticalHit (critPlayerStrength.ToString(), transform, new Color32(255, 140, 000,255));
 
-			base.StartCoroutine (CriticalHit());
+			StartCoroutine (CriticalHit());
 
 
 		} else {
@@ -445,7 +445,7 @@ public class EnemyStuff : MonoBehaviour {
 
 			FloatingTextController.CreateFloatingText (attackStrength.ToString(), transform, Color.white);
 
-			base.StartCoroutine (Hit());
+			StartCoroutine (Hit());
 		}
 
 
@@ -502,7 +502,7 @@ public class EnemyStuff : MonoBehaviour {
 
 			FloatingTextController.CreateFloatingTextCriticalHit (critPlayerStrength.ToString(), transform, new Color32(255, 140, 000,255));
 
-			base.StartCoroutine (CriticalHitFlamestep());
+			StartCoroutine (CriticalHitFlamestep());
 
 
 		} else {
@@ -510,7 +510,7 @@ public class EnemyStuff : MonoBehaviour {
 
 			FloatingTextController.CreateFloatingText (attackStrength.ToString(), transform, Color.white);
 
-			base.StartCoroutine (HitFlamestep());
+			StartCoroutine (HitFlamestep());
 		}
 
 

@@ -15,8 +15,6 @@ public class bestiaryClose : MonoBehaviour {
 	/// BestiaryCanvas.
 	/// </summary>
 	public void CloseBestiary () {
-		GameObject bestiaryCanvasRef = GameObject.Find ("BestiaryCanvas");
-		Canvas bestiaryCanvasCanvas = bestiaryCanvasRef.GetComponent<Canvas> ();
-		bestiaryCanvasCanvas.enabled = false;
+		GameObject.Find ("BestiaryCanvas").GetComponent<Canvas> ().enabled = false;
 	}
 }

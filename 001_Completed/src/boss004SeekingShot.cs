@@ -21,7 +21,7 @@ public class boss004SeekingShot : MonoBehaviour {
 
 	void OnTriggerEnter2D (Collider2D other) {
 		if (other.CompareTag ("Player")) {
-			MonoBehaviour.print ("player hit!");
+			print ("player hit!");
 			other.GetComponent<PlayerMovement> ().PlayerHit (damage);
 			// DontRequireReceiver means no error if the camera has no CriticalShake handler.
 			camShake.SendMessage ("CriticalShake", SendMessageOptions.DontRequireReceiver);

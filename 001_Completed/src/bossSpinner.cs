@@ -111,7 +111,7 @@ public class bossSpinner : MonoBehaviour {
 		int CritDmg = attackStrength + (attackStrength / 2);
 		if (HitRandomizer <= player.criticalHitChance) {
 			health -= CritDmg;
-			FloatingTextController.CreateFloatingTextCriticalHit (CritDmg.ToString(), transform, new Color32 ((byte)255,(byte)140,(byte)0,(byte)255));
+			FloatingTextController.CreateFloatingTextCriticalHit (CritDmg.ToString(), transform, new Color32 (255,140,0,255));
 			StartCoroutine (CriticalHit ());
 		} else {
 			health -= attackStrength;

@@ -12,7 +12,6 @@ public class explosive : MonoBehaviour {
 	public GameObject fuseEffect;
 	public float duration = 0.5f;
 	public float timer;
-	float t = 0;
 	public Animator anim;
 	public bool beginExplosion;
 

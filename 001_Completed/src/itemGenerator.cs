@@ -586,7 +586,7 @@ public class itemGenerator : MonoBehaviour
             defenseValue.GetComponent<Text>().text = defense.ToString();
             moveValue.GetComponent<Text>().text = moveSpeed.ToString();
 
-            accessoryInfoText.text = accessoryEffects.ToString();
+            accessoryInfoText.text = accessoryEffects;
 
             // The threshold is -1 because the values are integers, so zero counts as no loss. It
             // is shown green as "+0".
@@ -1428,7 +1428,7 @@ public class itemGenerator : MonoBehaviour
         #endregion
         // Rounds moveSpeed to two decimals for display. Example: 0.347 becomes 34.7, rounds to 35,
         // and comes back as 0.35.
-        moveSpeed = Mathf.Round((moveSpeed * 100.0f)) / 100.0f;
+        moveSpeed = Mathf.Round(moveSpeed * 100.0f) / 100.0f;
     }
     /// <summary>
     /// Raises the price by how many times each permanent upgrade was already bought. Example:

@@ -186,8 +186,7 @@ public class projectile : MonoBehaviour
         if (walleyeShot)
         {
             Instantiate(explosion, transform.position, Quaternion.identity);
-            GameObject camDestroy = GameObject.Find("Main Camera");
-            camDestroy.SendMessage("CriticalShake", SendMessageOptions.DontRequireReceiver);
+            GameObject.Find("Main Camera").SendMessage("CriticalShake", SendMessageOptions.DontRequireReceiver);
         }
     }
 }
