@@ -1,7 +1,6 @@
 // Stand-in for the A* Pathfinding package (Seeker, Path, AILerp, AstarPath), plain and with no graph:
 // a path is the straight line from start to end, AILerp walks toward its target, and graph scans
 // and updates are logged.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 

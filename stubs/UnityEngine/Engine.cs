@@ -115,7 +115,7 @@ namespace UnityEngine
 
 		// ---- messages ----
 
-		internal static MethodInfo FindMethod(Type type, string name, bool quiet)
+		internal static MethodInfo FindMethod(Type type, string name)
 		{
 			if (methods.TryGetValue((type, name), out MethodInfo found)) return found;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
@@ -129,7 +129,7 @@ namespace UnityEngine
 		internal static bool Call(Component target, string name, object value)
 		{
 			if (!(target is MonoBehaviour mono)) return false;
-			MethodInfo m = FindMethod(target.GetType(), name, true);
+			MethodInfo m = FindMethod(target.GetType(), name);
 			if (m == null) return false;
 			ParameterInfo[] parameters = m.GetParameters();
 			object[] args = null;
@@ -311,7 +311,7 @@ namespace UnityEngine
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
-			Coroutine co = new Coroutine { owner = owner, started = frame };
+			Coroutine co = new Coroutine { owner = owner, startFrame = frame };
 			co.stack.Push(routine);
 			Step(co);
 			if (!co.done) coroutines.Add(co);
@@ -343,7 +343,7 @@ namespace UnityEngine
 			foreach (Coroutine co in coroutines.ToArray())
 			{
 				if (co.done || co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { co.done = true; coroutines.Remove(co); continue; }
-				if (co.started == frame || (co.waitFor != null && !co.waitFor.done) || Time.time < co.waitUntil - 1e-5f) continue;
+				if (co.startFrame == frame || (co.waitFor != null && !co.waitFor.done) || Time.time < co.waitUntil - 1e-5f) continue;
 				Step(co);
 				if (co.done) coroutines.Remove(co);
 			}

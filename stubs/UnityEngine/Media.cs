@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's animation, audio and rendering: Animator keeps the parameters
-// set on it and plays no clips; audio, renderers, cameras, the screen and gizmos keep their values
-// and make no output.
+// set on it and plays no clips; audio, renderers, cameras and gizmos keep their values and make no
+// output, and the screen takes no resolution.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -33,7 +33,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float pitch = 1, volume = 1;
+		public float pitch = 1;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
@@ -47,7 +47,6 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Color color = Color.white;
 		public Vector2 mainTextureOffset;
 	}
 
@@ -60,7 +59,7 @@ namespace UnityEngine
 		internal override Component Clone()
 		{
 			Renderer copy = (Renderer)base.Clone();
-			copy.material = new Material { color = material.color, mainTextureOffset = material.mainTextureOffset };
+			copy.material = new Material { mainTextureOffset = material.mainTextureOffset };
 			return copy;
 		}
 	}
@@ -77,8 +76,7 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width = 1920, height = 1080;
-		public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
+		public static void SetResolution(int width, int height, bool fullscreen) { }
 	}
 
 	public static class Gizmos

@@ -27,9 +27,8 @@ namespace UnityEngine
 	public abstract class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		public Vector2 offset;
 		public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
-		internal Vector3 Center { get { return transform.TransformPoint(offset); } }
+		internal Vector3 Center { get { return transform.position; } }
 		internal float Scale(int axis) { Vector3 s = transform.lossyScale; return Math.Abs(axis == 0 ? s.x : s.y); }
 		public abstract Bounds bounds { get; }
 
