@@ -33,10 +33,10 @@ public static partial class Scenes
 	public static void Build(string name)
 	{
 		if (name == "Title") { Title(); return; }
-		if (name == "StartRoom") { Kept(); Common(name); StartRoom(); return; }
-		if (name.StartsWith("Dungeon ")) { Common(name).dungeon = true; Dungeon(int.Parse(name.Substring(8))); return; }
-		if (name == "Store") { Common(name).shop = true; Store(); return; }
-		if (name == "BetaThankYou") { Common(name); BetaThankYou(); return; }
+		if (name == "StartRoom") { Kept(); Common(); StartRoom(); return; }
+		if (name.StartsWith("Dungeon ")) { Common().dungeon = true; Dungeon(); return; }
+		if (name == "Store") { Common().shop = true; Store(); return; }
+		if (name == "BetaThankYou") { Common(); BetaThankYou(); return; }
 		if (name == "Multiplayer") { Multiplayer(); return; }
 		Boss(name);
 	}
@@ -316,7 +316,7 @@ public static partial class Scenes
 
 	// ---- objects of every scene but the title ----
 
-	static BoardCreator Common(string name)
+	static BoardCreator Common()
 	{
 		BoardCreator board = Make("GameManager", typeof(BoardCreator)).GetComponent<BoardCreator>();
 		GameObject camera = Make("Main Camera", typeof(Camera), typeof(cameraShake), typeof(PixelCamera));

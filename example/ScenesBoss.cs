@@ -24,7 +24,7 @@ public static partial class Scenes
 
 	static void Boss(string name)
 	{
-		BoardCreator board = Common(name);
+		BoardCreator board = Common();
 		// Out of reach of the boss's shots, which fly 18 units.
 		OuterWalls(-25, 25, -25, 25);
 		if (name == "BossLevel004")

@@ -17,7 +17,7 @@ public static partial class Scenes
 		("Diseased", 40, 20, 4, 2, 3), ("DevourerSeed", 30, 25, 10, 0.8f, 1.2f), ("Screamer", 40, 20, 10, 2, 3),
 		("Zwarmbee", 10, 0, 0, 0.5f, 1) };
 
-	static void Dungeon(int area)
+	static void Dungeon()
 	{
 		BoardCreator board = GameObject.Find("GameManager").GetComponent<BoardCreator>();
 		board.room = Room();
