@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -87,8 +85,7 @@ public class BoardCreatorTests
 	}
 }
 
-// The parts that nothing started.
-public class StartedPartsTests
+public class ProjectileShooterTests
 {
 	[Fact]
 	public void ProjectileShooterShotsMoveTowardThePlayer()

@@ -1,10 +1,10 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 13 (bosses 1-4) and 19 (the beta run), through the example's boss levels. Animation events
+// Bosses 1-4 and the beta run, through the example's boss levels. Animation events
 // (DropItem, ShockwaveAttackRespawn, SummonIceSpike, TurretKilled, ZwarmSpawn, Shoot, SeekingShot...)
 // are sent as the host sends them.
-public class BossJobsTests
+public class BossTests
 {
 	static ScoreKeeper Keeper { get { return GameObject.Find("ScoreKeeper").GetComponent<ScoreKeeper>(); } }
 	static AudioSource Music { get { return GameObject.Find("SoundManager").GetComponent<Completed.SoundManager>().musicSource; } }
@@ -38,7 +38,7 @@ public class BossJobsTests
 		Engine.Run(1.4f);
 	}
 
-	// ---- 13. bosses ----
+	// ---- bosses ----
 
 	[Fact]
 	public void BossOneFallsToBlowsOnItsWeakSpotRecordsTheKillDropsItsPowerAndItsExitLeadsToTheNextFloor()
@@ -305,7 +305,7 @@ public class BossJobsTests
 		Assert.Equal(4, PlayerPrefs.GetInt("BossesKilled"));
 	}
 
-	// ---- 19. the beta run ----
+	// ---- the beta run ----
 
 	[Fact]
 	public void BetaRunMeetsBossOneAfterFloorSixWithoutARecordAndEndsAtTheThankYouWithTheRunCleared()
@@ -339,13 +339,13 @@ public class BossJobsTests
 	}
 
 	[Theory]
-	[InlineData(true, 3, "Store")]
-	[InlineData(true, 6, "BossLevel001")]
-	[InlineData(true, 7, null)]		// past floor 6 a beta exit loads nothing
-	public void BetaFloorExitsLeadToTheStoreAfterFloorThreeAndToTheBossAfterFloorSix(bool beta, int level, string next)
+	[InlineData(3, "Store")]
+	[InlineData(6, "BossLevel001")]
+	[InlineData(7, null)]		// past floor 6 a beta exit loads nothing
+	public void BetaFloorExitsLeadToTheStoreAfterFloorThreeAndToTheBossAfterFloorSix(int level, string next)
 	{
 		PlayerMovement player = World.StartRoom();
-		Keeper.isBeta = beta;
+		Keeper.isBeta = true;
 		ScoreKeeper.level = level;
 		World.Load("Dungeon 1");
 		Engine.Frame();

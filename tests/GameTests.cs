@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,9 +7,9 @@ using Xunit;
 // The menus, the start room, score and combo, the relics, death and restart, pause and options, the
 // camera, play time, the debug buttons, the multiplayer player, the path agent and the small parts,
 // through the example's scenes as the start runs them.
-public class JobsTests : IDisposable
+public class GameTests : IDisposable
 {
-	/// <summary>Every job runs without a logged error or exception.</summary>
+	/// <summary>Every test runs without a logged error or exception.</summary>
 	public void Dispose() { Assert.Equal(0, Engine.Errors); }
 
 	// ---- helpers ----
@@ -30,7 +29,7 @@ public class JobsTests : IDisposable
 	static bool Shown(string name) { return GameObject.Find(name) != null; }
 	static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 	static string TextOf(string name) { return Get<Text>(name).text; }
-	static int Count(string name) { return UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == name); }
+	static int Named(string name) { return UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == name); }
 	static int Lines(string log, string text) { return log.Split('\n').Count(line => line.Contains(text)); }
 
 	static void TakeWeapon()
@@ -56,8 +55,7 @@ public class JobsTests : IDisposable
 		return foe;
 	}
 
-
-	// ---- 1. title menu, 2. sign-in ----
+	// ---- title menu, sign-in ----
 
 	[Fact]
 	public void TitleMenuSubmitsTheSavedHighscoreShowsTheLeaderboardAndStartsTheGame()
@@ -89,7 +87,7 @@ public class JobsTests : IDisposable
 		Assert.True(Shown("GameCenter"));
 	}
 
-	// ---- 3. start room ----
+	// ---- start room ----
 
 	[Fact]
 	public void StartRoomDoorOpensOnlyToAnArmedPlayerAndLeadsToTheFirstFloor()
@@ -165,7 +163,7 @@ public class JobsTests : IDisposable
 		Assert.Equal(level + 1, ScoreKeeper.level);
 	}
 
-	// ---- 9. score and combo ----
+	// ---- score and combo ----
 
 	[Fact]
 	public void KillsScoreTimesTheComboWhichDrainsAwayAndKeepsTheHighestCombo()
@@ -221,7 +219,7 @@ public class JobsTests : IDisposable
 		Assert.Equal(Math.Max(50, size), PlayerPrefs.GetInt("HighestCombo"));
 	}
 
-	// ---- 12. relics and equipment ----
+	// ---- relics and equipment ----
 
 	[Fact]
 	public void BloodRelicBoughtInTheStoreHealsThePlayerOnEveryKill()
@@ -242,7 +240,7 @@ public class JobsTests : IDisposable
 		Foe("Screamer", 0, -0.9f, 10);
 		Engine.Frame();
 		World.Attack(0, 0, 0.1f);
-		Assert.Equal(0, Count("Screamer(Clone)"));
+		Assert.Equal(0, Named("Screamer(Clone)"));
 		Assert.Equal(54, player.health);
 	}
 
@@ -263,7 +261,7 @@ public class JobsTests : IDisposable
 
 		UnityEngine.Object.Instantiate(Scenes.Projectile("EnemyShot", false), player.legendsShield.transform.position, Quaternion.identity);
 		Engine.Run(0.05f);
-		Assert.Equal(0, Count("EnemyShot(Clone)"));
+		Assert.Equal(0, Named("EnemyShot(Clone)"));
 		Assert.Equal(new Vector3(1.5f, 1.5f, 1.5f), player.legendsShield.transform.localScale);
 		Engine.Run(0.1f);
 		Assert.Equal(Vector3.one, player.legendsShield.transform.localScale);
@@ -300,12 +298,12 @@ public class JobsTests : IDisposable
 		bee.canMove = false;
 		bee.shootRange = 0;
 		Engine.Run(3);
-		Assert.Equal(0, Count("SoulShot(Clone)"));
+		Assert.Equal(0, Named("SoulShot(Clone)"));
 		UnityEngine.Object.Destroy(bee.gameObject);
 
 		EnemyStuff foe = Foe("Screamer", 2.2f, 0, 100);
 		Engine.Run(2.5f);
-		Assert.True(Count("SoulShot(Clone)") > 0);
+		Assert.True(Named("SoulShot(Clone)") > 0);
 		Engine.Run(2);
 		Assert.True(foe.health <= 100 - player.totalAttack / 2);
 		player.hasSoulLauncher = false;
@@ -356,8 +354,8 @@ public class JobsTests : IDisposable
 		UnityEngine.Object.Instantiate(Scenes.Chunk("HeadChunk").gameObject, new Vector3(-0.3f, 0, 0), Quaternion.identity);
 		Engine.Run(0.1f);
 		Assert.Contains(200 - foe.health, new[] { 20, 30 });
-		Assert.Equal(0, Count("HeadChunk(Clone)"));
-		Assert.Equal(1, Count("ChunkPop(Clone)"));
+		Assert.Equal(0, Named("HeadChunk(Clone)"));
+		Assert.Equal(1, Named("ChunkPop(Clone)"));
 
 		player.boss001Ability.SetActive(false);
 		UnityEngine.Object.Destroy(foe.gameObject);
@@ -375,20 +373,20 @@ public class JobsTests : IDisposable
 		foe = Foe("Screamer", 5, 0, 200);
 		foe.canMove = false;
 		Assert.Contains("shoot laser right!", World.Log(() => { World.Attack(1, 0, 0.1f); Engine.Run(0.1f); }));
-		Assert.Equal(1, Count("Laser(Clone)"));
+		Assert.Equal(1, Named("Laser(Clone)"));
 		Engine.Run(3);
 		Assert.Contains(200 - foe.health, new[] { player.totalAttack / 2, player.totalAttack / 2 * 3 / 2 });
-		Assert.Equal(0, Count("Laser(Clone)"));
+		Assert.Equal(0, Named("Laser(Clone)"));
 
 		// A boss arena is closed by outer walls: a laser fired there ends at one within seconds.
 		World.Load("BossLevel002");
 		World.Attack(-1, 0, 0.2f);
-		Assert.Equal(1, Count("Laser(Clone)"));
+		Assert.Equal(1, Named("Laser(Clone)"));
 		Engine.Run(3);
-		Assert.Equal(0, Count("Laser(Clone)"));
+		Assert.Equal(0, Named("Laser(Clone)"));
 	}
 
-	// ---- 14. death and restart ----
+	// ---- death and restart ----
 
 	[Fact]
 	public void DeathRestartKeepsFurthestLevelCoinsAndDeathsAndReturnsToTheStartRoom()
@@ -443,7 +441,7 @@ public class JobsTests : IDisposable
 		Assert.Contains("ScrungeonScores: 1357", World.Log(() => Social.ShowLeaderboardUI()));
 	}
 
-	// ---- 15. pause, options and map ----
+	// ---- pause, options and map ----
 
 	[Fact]
 	public void PauseStopsTimeAndShowsTheMenuUntilPressedAgain()
@@ -531,7 +529,7 @@ public class JobsTests : IDisposable
 		Assert.False(map.showMap);
 	}
 
-	// ---- 16. camera, 17. play time, 18. debug buttons ----
+	// ---- camera, play time, debug buttons ----
 
 	[Theory]
 	[InlineData("Shake", 0.05f, 8)]
@@ -603,7 +601,7 @@ public class JobsTests : IDisposable
 		Assert.Equal(0, PlayerPrefs.GetInt("BossesKilled"));
 	}
 
-	// ---- 20. multiplayer player ----
+	// ---- multiplayer player ----
 
 	static PlayerMovement_MP Arena()
 	{
@@ -685,7 +683,7 @@ public class JobsTests : IDisposable
 		Assert.Equal(100, player.shieldStamina);
 	}
 
-	// ---- 21. path agent ----
+	// ---- path agent ----
 
 	[Fact]
 	public void PathAgentFollowsThePathItAskedForAtStartAndIgnoresAFailedOne()
@@ -709,7 +707,7 @@ public class JobsTests : IDisposable
 		Assert.Equal(end, agent.transform.position);
 	}
 
-	// ---- 22. small parts ----
+	// ---- small parts ----
 
 	[Fact]
 	public void PointerSpinnerAndScrollerTurnAndMoveWithTime()

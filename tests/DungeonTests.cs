@@ -1,18 +1,17 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 5 (the store), 6 (floors), 7 (creatures), 8 (nests), 10 (pickups) and 11 (hazards), on the
+// The store, floors, creatures, nests, pickups and hazards, on the
 // floors and the store as the example builds them (ScenesDungeon.cs): the first barrel at (0, 3.5),
 // the pickups row at y -2, the hazards row at y -6, the hall's ghost at (25, -4), an empty lane at
 // y -10. Creatures are hit as the attack volumes hit them, by the EnemyHit message, or by a swing.
-public class DungeonJobsTests
+public class DungeonTests
 {
 	static BoardCreator Board { get { return GameObject.Find("GameManager").GetComponent<BoardCreator>(); } }
 	static AudioSource Music { get { return Completed.SoundManager.instance.musicSource; } }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
+	static string TextOf(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
 	static Text Popup() { return GameObject.Find("PopupText(Clone)").GetComponent<Text>(); }
 	static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
 	static int Count<T>() where T : Component { return UnityEngine.Object.FindObjectsOfType<T>().Length; }
@@ -48,7 +47,6 @@ public class DungeonJobsTests
 		return player;
 	}
 
-
 	/// <summary>A nest of the floor's kind (its place in BoardCreator.nests) put at a place.</summary>
 	static enemyNest Nest(int kind, float x, float y)
 	{
@@ -70,18 +68,18 @@ public class DungeonJobsTests
 		Engine.Run(0.3f);
 	}
 
-	// ---- 6. the floor ----
+	// ---- the floor ----
 
 	[Fact]
 	public void FromTheDoorAFloorOfRoomsAndNestsCountsDownToAnExitThatLeadsToTheNextFloor()
 	{
 		PlayerMovement player = Floor();
-		Assert.Equal(("Dungeon 1", "Dungeon Floor 1", "The Hollowed Halls"), (Application.loadedLevelName, Text("DungeonFloor"), Text("DungeonName_Fill")));
+		Assert.Equal(("Dungeon 1", "Dungeon Floor 1", "The Hollowed Halls"), (Application.loadedLevelName, TextOf("DungeonFloor"), TextOf("DungeonName_Fill")));
 		Assert.Equal(("Dungeon001Music", true), (Music.clip.name, Music.isPlaying));
 		int rooms = Count<explosive>(), nests = Count("EnemyNest");
 		Assert.InRange(rooms, 3, 5);
 		Assert.Equal(rooms * 3, nests);
-		Assert.Equal("Nests remaining: " + nests, Text("NestsRemaining"));
+		Assert.Equal("Nests remaining: " + nests, TextOf("NestsRemaining"));
 
 		// Up to the first barrel, a swing, and away down the hall before its fuse burns out: the
 		// barrels set one another off and take every nest, each for its points times the combo.
@@ -90,7 +88,7 @@ public class DungeonJobsTests
 		World.Walk(0, -5);
 		Engine.Run(3.5f);
 		Assert.Equal(0, Count("EnemyNest"));
-		Assert.Equal("Nests remaining: 0", Text("NestsRemaining"));
+		Assert.Equal("Nests remaining: 0", TextOf("NestsRemaining"));
 		Assert.Equal(40 * nests * (nests + 1) / 2, ScoreKeeper.score);
 		GameObject exit = GameObject.FindGameObjectWithTag("Exit");
 		Assert.Equal(player.transform.position + new Vector3(3, 0, 0), exit.transform.position);
@@ -101,7 +99,7 @@ public class DungeonJobsTests
 
 		World.Walk(3, -5);
 		Engine.Run(1.4f);
-		Assert.Equal((2, "Dungeon Floor 2", ""), (ScoreKeeper.level, Text("DungeonFloor"), Text("DungeonName_Fill")));
+		Assert.Equal((2, "Dungeon Floor 2", ""), (ScoreKeeper.level, TextOf("DungeonFloor"), TextOf("DungeonName_Fill")));
 		Assert.InRange(Count<explosive>(), 5, 7);
 		Assert.Equal(0, Engine.Errors);
 	}
@@ -118,7 +116,7 @@ public class DungeonJobsTests
 				int rooms = Count<explosive>();
 				Assert.InRange(rooms, 13, 15);
 				Assert.Equal(rooms * (64 / 10), Count("EnemyNest"));
-				Assert.Equal(("The Wasted Crypts", "Dungeon Floor 10"), (Text("DungeonName_Fill"), Text("DungeonFloorOL")));
+				Assert.Equal(("The Wasted Crypts", "Dungeon Floor 10"), (TextOf("DungeonName_Fill"), TextOf("DungeonFloorOL")));
 				Assert.Equal(("Dungeon002Music", true), (Music.clip.name, Music.isPlaying));
 			}
 			World.Walk(-3, -5);
@@ -133,7 +131,7 @@ public class DungeonJobsTests
 		Assert.Equal((11, "Dungeon002Music"), (ScoreKeeper.level, Music.clip.name));
 	}
 
-	// ---- 7. creatures ----
+	// ---- creatures ----
 
 	[Fact]
 	public void ACreatureFromANestChasesAndBitesThePlayerThenFallsToItsBlowsForPointsTimesComboDropsAndChunks()
@@ -202,7 +200,7 @@ public class DungeonJobsTests
 	[Fact]
 	public void AFrozenCreatureShowsItsIceAndHoldsItsAttackUntilItThawsAndABlowKnocksItBack()
 	{
-		PlayerMovement player = Floor(1);
+		Floor(1);
 		World.Walk(0, -10);
 		EnemyStuff toothy = Spawn(0, 3, -10, out _);
 		Send(toothy, "Frozen");
@@ -350,7 +348,7 @@ public class DungeonJobsTests
 		Assert.Equal(10 * 1 + 15 * 2 + 10 * 3 + 20 * 4 + 25 * 5 + 20 * 6, ScoreKeeper.score);
 	}
 
-	// ---- 8. nests ----
+	// ---- nests ----
 
 	[Fact]
 	public void ANestStirsWhenThePlayerComesNearAndDiesForItsPointsAHealDropsAndChunks()
@@ -412,7 +410,7 @@ public class DungeonJobsTests
 		Assert.True(nest.anim.GetBool("enemySpawn"));
 	}
 
-	// ---- 10. pickups ----
+	// ---- pickups ----
 
 	[Fact]
 	public void ThePickupsRowGivesACoinDrawnInThenHealthDefenceBuffsAndAFullHeal()
@@ -456,7 +454,7 @@ public class DungeonJobsTests
 		Assert.Equal(25, player.currentCoins);
 	}
 
-	// ---- 11. hazards ----
+	// ---- hazards ----
 
 	[Fact]
 	public void TheHazardsRowHurtsSlowsBloodiesAndFreezesTheCrateBreaksIntoCoinsAndTheSpikeStrikes()
@@ -562,7 +560,7 @@ public class DungeonJobsTests
 		Assert.Equal((true, true), (spike.iceBox.enabled, spike.iceAura.activeSelf));
 	}
 
-	// ---- 5. the store ----
+	// ---- the store ----
 
 	[Fact]
 	public void TheStoreFillsItsSlotsForCoinsSellsUpgradesThatRaiseSavedBonusesAndTheirPriceAndLeadsOn()
@@ -617,8 +615,8 @@ public class DungeonJobsTests
 			item.shopItem = true;
 			player.currentCoins = 1000;
 			Engine.Run(0.1f);
-			Assert.Equal(item.itemType, Text("ItemName"));
-			Assert.Equal(item.accessoryEffects, Text("AccessoryText"));
+			Assert.Equal(item.itemType, TextOf("ItemName"));
+			Assert.Equal(item.accessoryEffects, TextOf("AccessoryText"));
 			Assert.False(effect.Value());
 			Engine.Press("Action");
 			Engine.Run(0.05f);
