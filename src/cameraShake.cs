@@ -105,12 +105,3 @@ public partial class cameraShake : MonoBehaviour
 	{
 	}
 }
-
-public partial class cameraShake
-{
-	public bool canShake;
-	public float shake_intensity;
-	public float shake_decay;
-	public Vector3 originPosition;
-	public Quaternion originRotation;
-}
